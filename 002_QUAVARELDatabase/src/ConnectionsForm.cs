@@ -1490,6 +1490,41 @@ namespace QUAVAREL.Database
         }
         #endregion
 
+		#region OLE connection string specific events and functions
+        /// <summary>
+        /// Builds the OLE DB connection string with the system's Data Link dialog. Where that COM
+        /// class is not installed the user is told so and nothing changes.
+        /// </summary>
+        private void btnOleSetup_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Type dataLinks = Type.GetTypeFromProgID("DataLinks");
+                if (dataLinks == null)
+                {
+                    MessageBox.Show("The OLE DB Data Link dialog is not available on this system.", "OLE Settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return;
+                }
+                object dialog = Activator.CreateInstance(dataLinks);
+                object cxn = dataLinks.InvokeMember("PromptNew", System.Reflection.BindingFlags.InvokeMethod, null, dialog, null);
+                // PromptNew gives null when the dialog is cancelled.
+                if (cxn == null)
+                    return;
+                this.ConnectionString = Convert.ToString(cxn.GetType().InvokeMember("ConnectionString", System.Reflection.BindingFlags.GetProperty, null, cxn, null));
+                this.CxnType = ConnectionType.OLE;
+                if (FormMode == CXNDialogMode.View)
+                {
+                    FormMode = (lbConnections.SelectedIndex < 0) ? CXNDialogMode.Add : CXNDialogMode.Edit;
+                    SetEnables();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Unable to set the OLE connection properties." + Environment.NewLine + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+        #endregion
+
 		#region Oracle connection string specific events and functions
         private void SetOracleValues()
         {
@@ -1615,6 +1650,12 @@ namespace QUAVAREL.Database
             try
             {
                 ConnectionItem cxnItem;
+                if (string.IsNullOrEmpty(this.tbName.Text.Trim()))
+                {
+                    MessageBox.Show("Please enter a name for the connection.", "Invalid Entry", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    this.tbName.Focus();
+                    return;
+                }
                 // The list box holds the same ConnectionItem instances as
                 // DBConnections.Connections, so the selected item is removed by reference. A new
                 // item then takes its place.
@@ -1627,12 +1668,6 @@ namespace QUAVAREL.Database
 
                 //load the form values into the fresh instance
                 cxnItem.ConnectionName = this.tbName.Text.Trim();
-                if (string.IsNullOrEmpty(cxnItem.ConnectionName))
-                {
-                    MessageBox.Show("Please enter a name for the connection.", "Invalid Entry", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    this.tbName.Focus();
-                    return;
-                }
                 // An empty string leaves the item's ConnectionString unset instead of encrypting
                 // "".
                 if (!string.IsNullOrEmpty(this.ConnectionString))

@@ -5,6 +5,8 @@ using System.Data.Odbc;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Data.OracleClient;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using QUAVAREL.Database.Schema;
 
@@ -352,6 +354,7 @@ namespace QUAVAREL.Database
 						break;
 				}
 				CXN.Open();
+				if (CXN is OdbcConnection) SetOdbcMetaData((OdbcConnection)CXN);
 			}
 	        if (this.bTransaction)
 	        {
@@ -363,6 +366,28 @@ namespace QUAVAREL.Database
 			// points elsewhere.
 			if(_DatabaseName != null && this.CXN.Database != _DatabaseName) CXN.ChangeDatabase(_DatabaseName);
 			return CXN;
+		}
+
+		/// <summary>
+		/// Mono's System.Data lacks the ODBC metadata XML, so every OdbcConnection.GetSchema throws.
+		/// The System.Data.Odbc package carries that XML: it is given to the connection's pool group
+		/// here. Where the framework has the resource, or a factory is already set, nothing changes.
+		/// </summary>
+		private static void SetOdbcMetaData(OdbcConnection cxn)
+		{
+			const string xmlName = "System.Data.Odbc.OdbcMetaData.xml";
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			Assembly sysData = typeof(OdbcConnection).Assembly;
+			if (sysData.GetManifestResourceInfo(xmlName) != null) return;
+			object poolGroup = typeof(OdbcConnection).GetProperty("PoolGroup", flags).GetValue(cxn, null);
+			PropertyInfo factory = poolGroup.GetType().GetProperty("MetaDataFactory", flags);
+			if (factory.GetValue(poolGroup, null) != null) return;
+			using (Stream xml = Assembly.Load("System.Data.Odbc").GetManifestResourceStream(xmlName))
+			{
+				object metaData = Activator.CreateInstance(sysData.GetType("System.Data.Odbc.OdbcMetaDataFactory"), flags, null,
+					new object[] { xml, cxn.ServerVersion, cxn.ServerVersion, cxn }, null);
+				factory.SetValue(poolGroup, metaData, null);
+			}
 		}
 		#endregion
 

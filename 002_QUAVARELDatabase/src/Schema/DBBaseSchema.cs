@@ -79,6 +79,20 @@ namespace QUAVAREL.Database.Schema
         #endregion
 
         #region Table Related Return SQL Statements
+        /// <summary>
+        /// One ADD statement per column; a nullable column says NULL only where
+        /// IncludeNullInNulableColumns asks for it.
+        /// </summary>
+        public virtual List<string> sqlColumnAdd(string table, DBColumn[] columns)
+        {
+            List<string> list = new List<string>();
+            foreach (DBColumn col in columns)
+            {
+                string nullText = (col.IsNullable ?? false) ? (IncludeNullInNulableColumns ? " NULL" : "") : " NOT NULL";
+                list.Add("ALTER TABLE " + table + " ADD " + col.Name + " " + col.DataTypeDisplay + nullText + ";");
+            }
+            return list;
+        }
         public virtual string sqlColumnDrop(string table, string column)
         {
             try
