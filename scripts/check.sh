@@ -4,6 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 bash scripts/databases.sh
+dotnet build -nologo -v q 001_QUAVARELEssentialSQL/ESQL.csproj
 dotnet build -nologo -v q tests/QUAVARELTests.csproj -o tests/bin/out
 # The runner sits beside the tests, so the program's files (.cxn, templates) resolve there.
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/bin/out/

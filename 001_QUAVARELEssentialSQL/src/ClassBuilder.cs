@@ -488,7 +488,7 @@ namespace QUAVAREL.EssentialSQL
                 {
                     ColNames = new ColumnNames();
                     DTDataTypes = DBAxs.GetSchema("DataTypes");
-                    ColNames.SetColumnNames(ColNameTableType.DBDataTypes, DTDataTypes);
+                    ColNames.SetColumnNames(ColNameTableType.DataType, DTDataTypes);
                 }
 
                 string dbType = DBC.DataType;

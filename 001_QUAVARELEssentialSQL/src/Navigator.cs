@@ -1058,7 +1058,7 @@ namespace QUAVAREL.EssentialSQL
             object dbObj = null;
             string tableName = null;
             ScriptType sType = ScriptType.Alter;
-            ScriptTo sLocation = ScriptTo.Window;
+            ScriptTo sLocation = ScriptTo.CurrentWindow;
             try
             {
                 TN = this.tvObjects.SelectedNode;
@@ -1253,8 +1253,8 @@ namespace QUAVAREL.EssentialSQL
 
                 switch (toLocation)
                 {
-                    // Window and NewWindow both open a new query window with the script.
-                    case ScriptTo.Window:
+                    // CurrentWindow and NewWindow both open a new query window with the script.
+                    case ScriptTo.CurrentWindow:
                         MainForm.OpenNewWindow(Cxn, strScript);
                         break;
                     case ScriptTo.Clipboard:

@@ -102,7 +102,7 @@ namespace QUAVAREL.EssentialSQL
                 DataTable dataTypes;
                 ColumnNames colName = new ColumnNames();
                 dataTypes = DBAxs.GetSchema("DataTypes");
-                colName.SetColumnNames(ColNameTableType.DataTypes, dataTypes);
+                colName.SetColumnNames(ColNameTableType.DataType, dataTypes);
 
                 foreach (DataRow dr in dataTypes.Rows)
                 {
