@@ -55,20 +55,57 @@ namespace QUAVAREL.Tests
         public static List<string> Answer(DialogResult answer, Action action)
         {
             List<string> shown = new List<string>();
+            Drive(action, f => { if (!IsMessageBox(f)) return false; shown.Add(Field<string>(f, "msgbox_text")); f.DialogResult = answer; return true; });
+            return shown;
+        }
+
+        /// <summary>
+        /// Runs the action; every 50 ms the handlers are tried in turn on each open form, the first
+        /// one until it acts on a form (returns true), then the next; the last keeps acting.
+        /// </summary>
+        public static void Drive(Action action, params Func<Form, bool>[] handlers)
+        {
+            int step = 0;
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
                 foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
-                {
-                    if (f.GetType().Name != "MessageBoxForm") continue;
-                    shown.Add(Field<string>(f, "msgbox_text"));
-                    f.DialogResult = answer;
-                }
+                    if (f.Visible && handlers[step](f) && step < handlers.Length - 1) { step++; break; }
             };
             timer.Start();
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); }
-            return shown;
+        }
+
+        public static bool IsMessageBox(Form f)
+        {
+            return f.GetType().Name == "MessageBoxForm";
+        }
+
+        /// <summary>A handler that clicks the named button on the form with that title.</summary>
+        public static Func<Form, bool> Press(string title, string button)
+        {
+            return f =>
+            {
+                if (f.Text != title) return false;
+                // Posted, so a dialog that the click opens runs outside the timer's tick.
+                Button b = (Button)f.Controls.Find(button, true)[0];
+                f.BeginInvoke((Action)b.PerformClick);
+                return true;
+            };
+        }
+
+        /// <summary>Pumps messages until the condition holds; false after the timeout.</summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 60)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
         }
 
         static IEnumerable<Form> Cast(this FormCollection forms)
