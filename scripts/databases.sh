@@ -24,7 +24,7 @@ if ! pgrep -x postgres >/dev/null; then
 fi
 for i in $(seq 60); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
 su postgres -c "psql -q -v ON_ERROR_STOP=1" <<'SQL'
-DROP DATABASE IF EXISTS esql_test;
+DROP DATABASE IF EXISTS esql_test WITH (FORCE);
 DO $$ BEGIN IF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = 'esql') THEN CREATE ROLE esql LOGIN PASSWORD 'esql'; END IF; END $$;
 CREATE DATABASE esql_test OWNER esql;
 SQL
