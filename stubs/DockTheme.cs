@@ -55,6 +55,12 @@ namespace WeifenLuo.WinFormsUI.Docking
 
             protected override void EnsureTabVisible(IDockContent content) { }
 
+            protected override void OnRefreshChanges()
+            {
+                base.OnRefreshChanges();
+                Invalidate();
+            }
+
             Rectangle Bounds(int index)
             {
                 int x = 0;
@@ -130,11 +136,15 @@ namespace WeifenLuo.WinFormsUI.Docking
                 TextRenderer.DrawText(e.Graphics, "x", Font, new Rectangle(Width - CloseWidth, 0, CloseWidth, Height), SystemColors.ControlText, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);
             }
 
-            protected override void OnMouseUp(MouseEventArgs e)
+            /// <summary>
+            /// A press on the close mark closes the content; elsewhere the caption acts as usual.
+            /// </summary>
+            protected override void OnMouseDown(MouseEventArgs e)
             {
-                base.OnMouseUp(e);
                 if (e.Button == MouseButtons.Left && e.X >= Width - CloseWidth)
                     DockPane.CloseActiveContent();
+                else
+                    base.OnMouseDown(e);
             }
         }
 

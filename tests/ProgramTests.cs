@@ -72,7 +72,7 @@ namespace QUAVAREL.Tests
             Assert.Equal(new[] { "[1] - No Connection", "[2] - No Connection" }, Documents(main).Select(d => ((Form)d).Text).ToArray());
             QAWindow qa = (QAWindow)Documents(main)[1];
             Assert.True(qa.MainToolStrip.Visible);
-            Assert.Same(UI.Field<ToolStripPanel>(main, "tspDocument"), qa.MainToolStrip.Parent);
+            Assert.Same(UI.Field<Panel>(main, "pnlDocumentToolStrip"), qa.MainToolStrip.Parent);
 
             UI.Drive(() => MenuClick(main, "miConnections"), UI.Press("Connections", "btnClose"));
             UI.Drive(() => MenuClick(main, "miExportData"), f => { if (f.Text != "Export Data") return false; f.Close(); return true; });

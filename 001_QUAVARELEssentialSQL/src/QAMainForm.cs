@@ -131,11 +131,14 @@ namespace QUAVAREL.EssentialSQL
             if (strip != null)
             {
                 doc.Tag = strip;
-                doc.Enter += new EventHandler(ShowDocumentToolStrip);
+                // A document becomes visible when its tab is chosen.
+                doc.VisibleChanged += delegate { if (doc.Visible) ShowDocumentToolStrip(doc, EventArgs.Empty); };
                 doc.FormClosed += delegate
                 {
-                    tspDocument.Controls.Remove(strip);
+                    doc.Tag = null;
+                    pnlDocumentToolStrip.Controls.Remove(strip);
                     strip.Dispose();
+                    ShowDocumentToolStrip(null, EventArgs.Empty);
                 };
             }
             doc.Show(dockPanel, DockState.Document);
@@ -143,8 +146,8 @@ namespace QUAVAREL.EssentialSQL
         }
 
         /// <summary>
-        /// Under Mono the panel's ActiveDocument lags behind clicks, so the active document comes
-        /// from the document pane, or from the document that raised the event.
+        /// Under Mono the panel's ActiveDocument lags behind clicks, so the active document is the
+        /// one that raised the event, else the document pane's.
         /// </summary>
         private void ShowDocumentToolStrip(object sender, EventArgs e)
         {
@@ -152,12 +155,17 @@ namespace QUAVAREL.EssentialSQL
             if (doc == null && dockPanel.ActiveDocumentPane != null)
                 doc = dockPanel.ActiveDocumentPane.ActiveContent as DockContent;
             ToolStrip strip = doc == null || doc.IsDisposed ? null : doc.Tag as ToolStrip;
-            foreach (Control ctl in tspDocument.Controls)
+            foreach (Control ctl in pnlDocumentToolStrip.Controls)
                 if (ctl != strip) ctl.Visible = false;
+            pnlDocumentToolStrip.Visible = strip != null;
             if (strip == null) return;
-            if (strip.Parent != tspDocument)
-                tspDocument.Join(strip);
+            if (strip.Parent != pnlDocumentToolStrip)
+            {
+                strip.Dock = DockStyle.Top;
+                pnlDocumentToolStrip.Controls.Add(strip);
+            }
             strip.Visible = true;
+            pnlDocumentToolStrip.Height = strip.Height;
         }
 
         private void QAWindow_SeparatorChanged(object sender, string NewSeparator)
@@ -248,7 +256,7 @@ namespace QUAVAREL.EssentialSQL
         private ToolStripMenuItem miExit;
         private ToolStripMenuItem miView;
         private ToolStripMenuItem miNavigator;
-        private ToolStripPanel tspDocument;
+        private Panel pnlDocumentToolStrip;
 
         private void InitializeComponent()
         {
@@ -261,7 +269,7 @@ namespace QUAVAREL.EssentialSQL
             this.miExit = new ToolStripMenuItem();
             this.miView = new ToolStripMenuItem();
             this.miNavigator = new ToolStripMenuItem();
-            this.tspDocument = new ToolStripPanel();
+            this.pnlDocumentToolStrip = new Panel();
             this.dockPanel = new DockPanel();
             this.menuMain.SuspendLayout();
             this.SuspendLayout();
@@ -304,10 +312,11 @@ namespace QUAVAREL.EssentialSQL
             this.miNavigator.Text = "&Navigator";
             this.miNavigator.Click += new EventHandler(this.miNavigator_Click);
             // 
-            // tspDocument
+            // pnlDocumentToolStrip
             // 
-            this.tspDocument.Dock = DockStyle.Top;
-            this.tspDocument.Name = "tspDocument";
+            this.pnlDocumentToolStrip.Dock = DockStyle.Top;
+            this.pnlDocumentToolStrip.Name = "pnlDocumentToolStrip";
+            this.pnlDocumentToolStrip.Visible = false;
             // 
             // dockPanel
             // 
@@ -320,7 +329,7 @@ namespace QUAVAREL.EssentialSQL
             // 
             this.ClientSize = new Size(1024, 700);
             this.Controls.Add(this.dockPanel);
-            this.Controls.Add(this.tspDocument);
+            this.Controls.Add(this.pnlDocumentToolStrip);
             this.Controls.Add(this.menuMain);
             this.MainMenuStrip = this.menuMain;
             this.Name = "QAMainForm";
