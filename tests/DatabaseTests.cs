@@ -18,7 +18,7 @@ namespace QUAVAREL.Tests
 
         static DBTable Table(DBStructure s, string name)
         {
-            return s.Tables.Find(t => t.Name == name) ?? s.SystemTables.Find(t => t.Name == name);
+            return s.Tables.Find(t => t.Name == name);
         }
 
         [Theory]
@@ -37,7 +37,7 @@ namespace QUAVAREL.Tests
             Assert.True(customer.Columns[0].IsPK);
             Assert.False(customer.Columns[1].IsPK);
             Assert.Contains(customer.Indexes, i => i.Name == "ix_customer_name" && i.Columns.Contains("name") && !i.IsUnique);
-            Assert.Contains(s.Views.FindAll(v => v.Name == "customer_city").Count > 0 ? s.Views : s.SystemViews, v => v.Name == "customer_city");
+            Assert.Contains(s.Views, v => v.Name == "customer_city");
             if (cxn == Saved.Maria)
             {
                 // MariaDB's driver reports no procedure parameters over ODBC; the generic handler

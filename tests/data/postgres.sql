@@ -7,3 +7,4 @@ CREATE FUNCTION customer_count(min_id integer) RETURNS integer LANGUAGE sql AS $
 CREATE PROCEDURE add_customer(new_id integer, new_name varchar) LANGUAGE sql AS $$ INSERT INTO customer (id, name) VALUES (new_id, new_name) $$;
 CREATE FUNCTION log_customer() RETURNS trigger LANGUAGE plpgsql AS $$ BEGIN INSERT INTO audit_log (customer_id, note) VALUES (NEW.id, 'insert'); RETURN NEW; END $$;
 CREATE TRIGGER tr_customer_insert AFTER INSERT ON customer FOR EACH ROW EXECUTE FUNCTION log_customer();
+CREATE TABLE note (id integer PRIMARY KEY, body varchar(200) NOT NULL DEFAULT 'none', added date);

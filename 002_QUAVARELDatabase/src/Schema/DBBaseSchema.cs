@@ -871,6 +871,38 @@ namespace QUAVAREL.Database.Schema
         }
         #endregion SQL Property Related Table and View Meta Data
 
+        #region Catalog Queries
+        /// <summary>
+        /// Runs a catalog query on the handler's connection and gives its rows. The values go in as
+        /// parameters for the '?' markers, in order (named @p0, @p1... for SqlClient).
+        /// </summary>
+        protected DataTable Select(string sql, params object[] values)
+        {
+            _DBAxs.OpenConnection();
+            bool named = _DBAxs.CXN is System.Data.SqlClient.SqlConnection;
+            using (IDbCommand cmd = _DBAxs.CXN.CreateCommand())
+            {
+                for (int i = 0; i < values.Length; i++)
+                {
+                    IDbDataParameter param = cmd.CreateParameter();
+                    param.Value = values[i] ?? DBNull.Value;
+                    if (named)
+                    {
+                        param.ParameterName = "@p" + i;
+                        int at = sql.IndexOf('?');
+                        sql = sql.Substring(0, at) + param.ParameterName + sql.Substring(at + 1);
+                    }
+                    cmd.Parameters.Add(param);
+                }
+                cmd.CommandText = sql;
+                DataTable dt = new DataTable();
+                using (IDataReader reader = cmd.ExecuteReader())
+                    dt.Load(reader);
+                return dt;
+            }
+        }
+        #endregion
+
         #region For Keys and Indexes
         /// <summary>
         /// search for a known index by known name.
