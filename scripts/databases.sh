@@ -47,7 +47,7 @@ CREATE USER IF NOT EXISTS 'esql'@'localhost' IDENTIFIED BY 'esql';
 GRANT ALL ON esql_test.* TO 'esql'@'127.0.0.1';
 GRANT ALL ON esql_test.* TO 'esql'@'localhost';
 SQL
-mariadb --protocol=socket esql_test < tests/data/mariadb.sql
+mariadb --protocol=tcp -h 127.0.0.1 -u esql -pesql esql_test < tests/data/mariadb.sql
 
 # SQLite
 rm -f tests/data/esql_test.db

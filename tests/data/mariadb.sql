@@ -6,3 +6,4 @@ CREATE VIEW customer_city AS SELECT id, name, city FROM customer WHERE city IS N
 CREATE FUNCTION customer_count(min_id int) RETURNS int READS SQL DATA RETURN (SELECT count(*) FROM customer WHERE id >= min_id);
 CREATE PROCEDURE add_customer(new_id int, new_name varchar(50)) INSERT INTO customer (id, name) VALUES (new_id, new_name);
 CREATE TRIGGER tr_customer_insert AFTER INSERT ON customer FOR EACH ROW INSERT INTO audit_log (customer_id, note) VALUES (NEW.id, 'insert');
+CREATE TABLE note (id int PRIMARY KEY, body varchar(200) NOT NULL DEFAULT 'none', added date);
