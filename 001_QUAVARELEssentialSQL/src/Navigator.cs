@@ -93,6 +93,7 @@ namespace QUAVAREL.EssentialSQL
         {
             ConnectionsForm CMF = new ConnectionsForm();
             CMF.ShowDialog();
+            LoadConnections();
         }
         private void ConnectionItem_Click(object sender, EventArgs e)
         {
@@ -1674,6 +1675,11 @@ namespace QUAVAREL.EssentialSQL
                         MainForm.OpenNewWindow(TN.Name, SB.ToString());
                     }
                 }
+            }
+            finally
+            {
+                // The rename's own connection is closed whether it committed or rolled back.
+                if (DA != null) DA.Dispose();
             }
         }
         #endregion

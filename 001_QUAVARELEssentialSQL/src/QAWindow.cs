@@ -549,6 +549,7 @@ namespace QUAVAREL.EssentialSQL
             executionTimer.Enabled = true;
             Execute();
             SetResultsTabActive();
+            e.Cancel = bgwExecute.CancellationPending;
         }
         private void executionTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
@@ -605,7 +606,7 @@ namespace QUAVAREL.EssentialSQL
                     // Statements starting with these keywords run as non-queries and only report
                     // an affected-row count. Everything else goes through ExecuteQuery and
                     // produces result tables.
-                    if(sStatement.ToUpper().StartsWith("DELETE") || sStatement.ToUpper().StartsWith("UPDATE") || sStatement.ToUpper().StartsWith("INSERT") || sStatement.ToUpper().StartsWith("CREATE") || sStatement.ToUpper().StartsWith("ALTER"))
+                    if(tstatement.ToUpper().StartsWith("DELETE") || tstatement.ToUpper().StartsWith("UPDATE") || tstatement.ToUpper().StartsWith("INSERT") || tstatement.ToUpper().StartsWith("CREATE") || tstatement.ToUpper().StartsWith("ALTER"))
                     {
                         ExecNonQuery(sStatement);
                     }
@@ -703,6 +704,7 @@ namespace QUAVAREL.EssentialSQL
                     else
                         dgv.Dock = DockStyle.Top;
                     dgv.Enter += new EventHandler(DGV_Enter);
+                    dgv.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(DGV_DataBindingComplete);
                     dgv.AllowUserToResizeRows = false;
                     dgv.AllowUserToDeleteRows = false;
                     dgv.AllowUserToAddRows = false;

@@ -518,7 +518,7 @@ namespace QUAVAREL.EssentialSQL
                 DataGridViewRow r = dgvTable.CurrentRow;
                 // Records the original name. New rows give an empty string, which the drop loop
                 // skips.
-                DroppedColumns.Add(Convert.ToString(_ColTable.Rows[r.Index]["OrigName"]));
+                DroppedColumns.Add(Convert.ToString(((DataRowView)r.DataBoundItem).Row["OrigName"]));
                 dgvTable.Rows.Remove(r);
                 dgvTable.Refresh();
             }
@@ -533,7 +533,7 @@ namespace QUAVAREL.EssentialSQL
                 int rIndex = r.Index;
                 // The blank row goes above the current one and has no Orig values, so it is
                 // generated as an added column.
-                _ColTable.Rows.InsertAt(_ColTable.NewRow(),r.Index);
+                _ColTable.Rows.InsertAt(_ColTable.NewRow(), _ColTable.Rows.IndexOf(((DataRowView)r.DataBoundItem).Row));
                 dgvTable.Refresh();
                 dgvTable.Rows[rIndex].Cells[0].Selected = true;
             }

@@ -614,8 +614,8 @@ namespace QUAVAREL.EssentialSQL
         {
             // Row indexes are zero-based but shown one-based, so index 0 appears as "1".
             tstbRecord.Text = (e.RowIndex + 1).ToString();
-            // The minus one leaves out the new-row line at the bottom of the grid.
-            tsLblRecords.Text = "of " + (dgvTable.RowCount - 1).ToString();
+            // The new-row line at the bottom of the grid, where there is one, is not a record.
+            tsLblRecords.Text = "of " + (dgvTable.RowCount - (dgvTable.AllowUserToAddRows ? 1 : 0)).ToString();
         }
 
         private void tstbRecord_KeyUp(object sender, KeyEventArgs e)

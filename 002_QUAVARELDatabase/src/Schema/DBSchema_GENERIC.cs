@@ -509,8 +509,10 @@ namespace QUAVAREL.Database.Schema
 
             try
             { // try/catch
-                // Get indexes for table columns
-                LoadIndexes(Indexes, Schema, TableName);
+                // Get indexes for table columns; a provider that reports none leaves the columns
+                // below to load all the same.
+                try { LoadIndexes(Indexes, Schema, TableName); }
+                catch (Exception) { }
 
                 if (TblOrView is DBTable)
                 { // table columns
@@ -630,7 +632,7 @@ namespace QUAVAREL.Database.Schema
                 DataRowView[] DRV_Restrictions = DV.FindRows(new object[] { "Indexes" });
                 // Last 1 or so are actually restrictions (if empty, there may not be any either)
                 IdxRestrictions = new string[DRV_Restrictions.Length];
-                IdxRestrictions[0] = "ABC";
+                if (IdxRestrictions.Length > 0) IdxRestrictions[0] = "ABC";
                 try
                 { // get
                     // Restrictions: Table_qualifier, Table_owner, Table_name, later names are extra?
