@@ -195,7 +195,8 @@ namespace QUAVAREL.EssentialSQL
             if (Item == null)
             {
                 // Command
-                if (Convert.ToString(sender).StartsWith("manage", StringComparison.OrdinalIgnoreCase))
+                // The combo's text, not sender.ToString(), which Mono gives as the control's type.
+                if (tscbConnections.Text.StartsWith("manage", StringComparison.OrdinalIgnoreCase))
                 {
                     ConnectionsForm frmCondifg = new ConnectionsForm();
                     frmCondifg.ShowDialog();

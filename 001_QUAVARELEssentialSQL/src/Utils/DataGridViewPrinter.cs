@@ -12,7 +12,6 @@ namespace QUAVAREL.EssentialSQL.Utils
     public class DataGridViewPrinter
     {
         private DataGridView _Grid;
-        private PrintDocument _Document;
         private bool _CenterOnPage;
         private bool _WithTitle;
         private string _Title;
@@ -29,7 +28,6 @@ namespace QUAVAREL.EssentialSQL.Utils
             string title, Font font, Color color, bool withPaging)
         {
             _Grid = grid;
-            _Document = document;
             _CenterOnPage = centerOnPage;
             _WithTitle = withTitle;
             _Title = title;
@@ -44,10 +42,9 @@ namespace QUAVAREL.EssentialSQL.Utils
         /// </summary>
         public bool DrawDataGridView(Graphics g)
         {
-            PageSettings page = _Document.DefaultPageSettings;
-            RectangleF area = new RectangleF(page.Margins.Left, page.Margins.Top,
-                page.Bounds.Width - page.Margins.Left - page.Margins.Right,
-                page.Bounds.Height - page.Margins.Top - page.Margins.Bottom);
+            // The page is the graphics' printable area, so no printer setting has to be read (Mono
+            // cannot read them where no printer is installed).
+            RectangleF area = g.VisibleClipBounds;
             List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
             float gridWidth = 0;
             foreach (DataGridViewColumn col in _Grid.Columns)

@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActiproSoftware.SyntaxEditor;
+using QUAVAREL.EssentialSQL;
+using QUAVAREL.EssentialSQL.Utils;
+using Xunit;
+
+namespace QUAVAREL.Tests
+{
+    /// <summary>
+    /// The query window as the main window opens it, on the saved test connections.
+    /// </summary>
+    public class QueryWindowTests : IDisposable
+    {
+        readonly QAMainForm main;
+
+        public QueryWindowTests()
+        {
+            Saved.Reset();
+            File.Delete(Serializer.ConfigurationFile);
+            main = ProgramTests.Start();
+        }
+
+        public void Dispose()
+        {
+            main.Close();
+        }
+
+        QAWindow Open(string cxn, string sql)
+        {
+            main.OpenNewWindow(cxn, sql);
+            return (QAWindow)ProgramTests.Documents(main).Last();
+        }
+
+        static void Run(QAWindow qa)
+        {
+            UI.Field<ToolStripButton>(qa, "tsbtnRunQuery").PerformClick();
+            Assert.True(UI.WaitFor(() => !UI.Field<System.ComponentModel.BackgroundWorker>(qa, "bgwExecute").IsBusy));
+            Application.DoEvents();
+        }
+
+        static string Messages(QAWindow qa) { return UI.Field<RichTextBox>(qa, "rtbResults").Text; }
+        static string Status(QAWindow qa) { return UI.Field<ToolStripStatusLabel>(qa, "tsLblStatus").Text; }
+        static List<T> Results<T>(QAWindow qa) where T : Control { return UI.Field<TabPage>(qa, "tabPageResults").Controls.OfType<T>().ToList(); }
+
+        [Fact]
+        public void ConnectionComboPicksAndReloadsTheSavedConnections()
+        {
+            QAWindow qa = Open(null, null);
+            ToolStripComboBox combo = UI.Field<ToolStripComboBox>(qa, "tscbConnections");
+            Assert.Equal(new[] { Saved.PG, Saved.Maria, Saved.SQLite, "Manage Connections...", "Refresh Connections..." }, combo.Items.Cast<object>().Select(Convert.ToString).ToArray());
+            combo.SelectedIndex = 0;
+            Assert.Equal("[1] - " + Saved.PG, qa.Text);
+
+            // A connection added in the dialog shows in the list after it closes.
+            UI.Drive(() => combo.SelectedIndex = 3, f =>
+            {
+                if (f.Text != "Connections") return false;
+                UI.Field<QUAVAREL.Database.DatabaseConnections>(f, "DBConnections").Connections.Add(new QUAVAREL.Database.ConnectionItem { ConnectionName = "Added", ConnectionString = QUAVAREL.Database.EncryptorDecryptor.Encrypt(Saved.Strings[Saved.SQLite]) });
+                QUAVAREL.Database.CxnSerializer.SaveToFile(QUAVAREL.Database.CxnSerializer.ConnectionFile, UI.Field<object>(f, "DBConnections"));
+                return UI.Press("Connections", "btnClose")(f);
+            });
+            Assert.Contains("Added", combo.Items.Cast<object>().Select(Convert.ToString));
+        }
+
+        [Theory]
+        [InlineData(Saved.PG)]
+        [InlineData(Saved.Maria)]
+        [InlineData(Saved.SQLite)]
+        public void RunsStatementsSplitByTheSeparator(string cxn)
+        {
+            QAWindow qa = Open(cxn, "SELECT id, name FROM customer ORDER BY id;;\r\n  UPDATE customer SET city = 'Oslo' WHERE id = 3;;\nSELECT name FROM customer WHERE city = 'Oslo'");
+            Run(qa);
+            List<DataGridView> grids = Results<DataGridView>(qa);
+            Assert.True(2 == grids.Count, Messages(qa));
+            // Each later result docks above the earlier ones.
+            Assert.Equal(3, grids[1].Rows.Count);
+            Assert.Equal("Grace", grids[0].Rows[0].Cells[0].Value);
+            Assert.Contains("1 Records effected.", Messages(qa));
+            Assert.Equal("4 Rows", UI.Field<ToolStripStatusLabel>(qa, "tsblblRows").Text);
+            Assert.Matches(@"^\d\d:\d\d:\d\d$", UI.Field<ToolStripStatusLabel>(qa, "tsblblTime").Text);
+
+            new QUAVAREL.Database.DatabaseAccess(cxn).ExecuteNonQuery("UPDATE customer SET city = NULL WHERE id = 3");
+
+            qa.SetQueryText("SELECT * FROM no_such_table");
+            Run(qa);
+            Assert.Equal("Error - See Messages for more details.", Status(qa));
+            Assert.Contains("Executed as one statement.", Messages(qa));
+            Assert.Contains("Statement 1:" + Environment.NewLine + "SELECT * FROM no_such_table", Messages(qa));
+        }
+
+        [Fact]
+        public void ResultsShowAsGridOrText()
+        {
+            QAWindow qa = Open(Saved.PG, "SELECT id, city FROM customer ORDER BY id");
+            Run(qa);
+            DataGridView grid = Results<DataGridView>(qa).Single();
+            // NULL cells read "NULL" and are painted yellow.
+            Assert.Equal("NULL", grid.DefaultCellStyle.NullValue);
+            DataGridViewCellFormattingEventArgs format = new DataGridViewCellFormattingEventArgs(1, 2, grid.Rows[2].Cells[1].Value, typeof(string), new DataGridViewCellStyle());
+            typeof(DataGridView).GetMethod("OnCellFormatting", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { format });
+            Assert.Equal(System.Drawing.Color.LightYellow, format.CellStyle.BackColor);
+            Assert.Equal("3", grid.Rows[2].HeaderCell.Value);
+            Assert.Equal(qa.ResultFont, grid.DefaultCellStyle.Font);
+
+            UI.Field<ToolStripButton>(qa, "tsbResultsToText").PerformClick();
+            Run(qa);
+            RichTextBoxPrintCtrl text = Results<RichTextBoxPrintCtrl>(qa).Single();
+            string[] lines = text.Text.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal("id city     ", lines[0].TrimEnd('\r'));
+            Assert.Equal("-- -------- ", lines[1].TrimEnd('\r'));
+            Assert.Equal("1  London   ", lines[2].TrimEnd('\r'));
+        }
+
+        [Fact]
+        public void CancelStopsALongStatementAndTheWindowGoesOn()
+        {
+            QAWindow qa = Open(Saved.PG, "SELECT pg_sleep(30)");
+            UI.Field<ToolStripButton>(qa, "tsbtnRunQuery").PerformClick();
+            System.ComponentModel.BackgroundWorker worker = UI.Field<System.ComponentModel.BackgroundWorker>(qa, "bgwExecute");
+            UI.WaitFor(() => false, 2);
+            UI.Field<ToolStripButton>(qa, "tsbtnCancel").PerformClick();
+            Assert.True(UI.WaitFor(() => !worker.IsBusy, 10));
+            Application.DoEvents();
+            Assert.Equal("Query Cancelled.", Status(qa));
+            qa.SetQueryText("SELECT 1 AS one");
+            Run(qa);
+            Assert.Equal(1, Results<DataGridView>(qa).Single().Rows.Count);
+        }
+
+        [Fact]
+        public void CopySelectAllAndSaveResults()
+        {
+            QAWindow qa = Open(Saved.SQLite, "SELECT id, name FROM customer ORDER BY id");
+            Run(qa);
+            DataGridView grid = Results<DataGridView>(qa).Single();
+            main.Activate();
+            Application.DoEvents();
+            grid.Focus();
+            Assert.True(grid.Focused);
+            Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsSelectAll"));
+            Assert.Equal(6, grid.SelectedCells.Count);
+            Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsCopy"));
+            Assert.Contains("Linus", Clipboard.GetText());
+
+            string csv = Path.Combine(Path.GetTempPath(), "esql-results.csv");
+            File.Delete(csv);
+            UI.Drive(() => Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsSave")), SaveAs(csv));
+            Assert.Equal("id,name|1,Ada|2,Linus|3,Grace", string.Join("|", File.ReadAllLines(csv)));
+
+            UI.Field<ToolStripButton>(qa, "tsbResultsToText").PerformClick();
+            Run(qa);
+            RichTextBoxPrintCtrl text = Results<RichTextBoxPrintCtrl>(qa).Single();
+            text.Focus();
+            Pick(UI.Field<ToolStripMenuItem>(qa, "miTextResultsSelectAll"));
+            Assert.Equal(text.Text, text.SelectedText);
+            string txt = Path.Combine(Path.GetTempPath(), "esql-results.txt");
+            File.Delete(txt);
+            UI.Drive(() => Pick(UI.Field<ToolStripMenuItem>(qa, "miTextResultsSave")), SaveAs(txt));
+            Assert.Contains("2  Linus", File.ReadAllText(txt));
+        }
+
+        /// <summary>Raises the item's menu's ItemClicked, as a click on the shown menu does.</summary>
+        static void Pick(ToolStripItem item)
+        {
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+        }
+
+        /// <summary>Answers a Save As dialog with the path.</summary>
+        static Func<Form, bool> SaveAs(string path)
+        {
+            return f =>
+            {
+                if (f.Text != "Save As") return false;
+                ComboBox name = All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                name.Text = path;
+                Button save = All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save");
+                f.BeginInvoke((Action)save.PerformClick);
+                return true;
+            };
+        }
+
+        static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c)) yield return child;
+            }
+        }
+
+        [Fact]
+        public void PrintPagesTextAndGridResults()
+        {
+            QAWindow qa = Open(Saved.PG, "SELECT generate_series(1, 400) AS n");
+            Run(qa);
+            DataGridView grid = Results<DataGridView>(qa).Single();
+            System.Drawing.Printing.PrintDocument doc = new System.Drawing.Printing.PrintDocument();
+            DataGridViewPrinter printer = new DataGridViewPrinter(grid, doc, true, false, "Table", qa.ResultFont, System.Drawing.Color.Black, true);
+            int pages = 1;
+            using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(850, 1100))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(page))
+                while (printer.DrawDataGridView(g)) pages++;
+            Assert.True(pages > 1);
+
+            RichTextBoxPrintCtrl text = new RichTextBoxPrintCtrl { Text = string.Join(Environment.NewLine, Enumerable.Range(1, 300).Select(i => "line " + i)) };
+            int next = 0, textPages = 0;
+            using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(850, 1100))
+            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(page))
+                while (next < text.TextLength)
+                {
+                    int from = next;
+                    next = text.Print(next, text.TextLength, new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(50, 50, 750, 1000), new System.Drawing.Rectangle(0, 0, 850, 1100), doc.DefaultPageSettings));
+                    Assert.True(next > from);
+                    textPages++;
+                }
+            Assert.True(textPages > 1);
+        }
+
+        [Fact]
+        public void EditorFindsReplacesBookmarksAndTakesDrops()
+        {
+            QAWindow qa = Open(Saved.PG, "SELECT name FROM customer;\nSELECT city FROM customer;");
+            SyntaxEditor editor = UI.Field<SyntaxEditor>(qa, "seQueryEditor");
+            UI.Field<ToolStripMenuItem>(qa, "miQueryFind").PerformClick();
+            FindReplaceForm find = Application.OpenForms.OfType<FindReplaceForm>().Single();
+            find.Controls["tbFind"].Text = "customer";
+            find.Controls["tbReplace"].Text = "client";
+            ((Button)find.Controls["btnReplaceAll"]).PerformClick();
+            find.Close();
+            Assert.Equal("SELECT name FROM client;\nSELECT city FROM client;", editor.Text.Replace("\r", ""));
+
+            MethodInfo marginClick = typeof(SyntaxEditor).GetMethod("Margin_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            marginClick.Invoke(editor, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0) });
+            Assert.Equal(1, editor.Document.Lines[0].Indicators.Count);
+            marginClick.Invoke(editor, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0) });
+            Assert.Equal(0, editor.Document.Lines[0].Indicators.Count);
+
+            string file = Path.Combine(Path.GetTempPath(), "esql-drop.sql");
+            File.WriteAllText(file, "SELECT 42");
+            MethodInfo drop = typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
+            DataObject files = new DataObject(DataFormats.FileDrop, new[] { file });
+            drop.Invoke(editor, new object[] { new DragEventArgs(files, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move) });
+            Assert.Equal("SELECT 42", editor.Text);
+
+            editor.Document.CurrentView.Selection.SelectRange(7, 0);
+            drop.Invoke(editor, new object[] { new DragEventArgs(new DataObject(DataFormats.Text, "public.customer"), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move) });
+            Assert.Equal("SELECT public.customer42", editor.Text);
+        }
+
+        [Fact]
+        public void ClosingWhileAStatementRunsAsksFirst()
+        {
+            QAWindow qa = Open(Saved.PG, "SELECT pg_sleep(30)");
+            UI.Field<ToolStripButton>(qa, "tsbtnRunQuery").PerformClick();
+            UI.WaitFor(() => false, 1);
+            Assert.Equal(new[] { "Are you sure you want to close? A query is executing." }, UI.Answer(DialogResult.No, qa.Close).ToArray());
+            Assert.False(qa.IsDisposed);
+            UI.Answer(DialogResult.Yes, qa.Close);
+            Assert.True(UI.WaitFor(() => !UI.Field<System.ComponentModel.BackgroundWorker>(qa, "bgwExecute").IsBusy, 10));
+            Assert.DoesNotContain(qa, ProgramTests.Documents(main));
+        }
+    }
+}
