@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using QUAVAREL.Database;
@@ -106,6 +107,35 @@ namespace QUAVAREL.Tests
                 System.Threading.Thread.Sleep(20);
             }
             return true;
+        }
+
+        /// <summary>Raises the item's menu's ItemClicked, as a click on the shown menu does.</summary>
+        public static void Pick(ToolStripItem item)
+        {
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+        }
+
+        /// <summary>Answers a Save As dialog with the path.</summary>
+        public static Func<Form, bool> SaveAs(string path)
+        {
+            return f =>
+            {
+                if (f.Text != "Save As") return false;
+                ComboBox name = All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                name.Text = path;
+                Button save = All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save");
+                f.BeginInvoke((Action)save.PerformClick);
+                return true;
+            };
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c)) yield return child;
+            }
         }
 
         static IEnumerable<Form> Cast(this FormCollection forms)

@@ -125,7 +125,7 @@ namespace QUAVAREL.Tests
             main.Close();
         }
 
-        static TreeNode Find(TreeNodeCollection nodes, Func<TreeNode, bool> match)
+        public static TreeNode Find(TreeNodeCollection nodes, Func<TreeNode, bool> match)
         {
             foreach (TreeNode n in nodes)
             {

@@ -143,55 +143,26 @@ namespace QUAVAREL.Tests
             Application.DoEvents();
             grid.Focus();
             Assert.True(grid.Focused);
-            Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsSelectAll"));
+            UI.Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsSelectAll"));
             Assert.Equal(6, grid.SelectedCells.Count);
-            Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsCopy"));
+            UI.Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsCopy"));
             Assert.Contains("Linus", Clipboard.GetText());
 
             string csv = Path.Combine(Path.GetTempPath(), "esql-results.csv");
             File.Delete(csv);
-            UI.Drive(() => Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsSave")), SaveAs(csv));
+            UI.Drive(() => UI.Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsSave")), UI.SaveAs(csv));
             Assert.Equal("id,name|1,Ada|2,Linus|3,Grace", string.Join("|", File.ReadAllLines(csv)));
 
             UI.Field<ToolStripButton>(qa, "tsbResultsToText").PerformClick();
             Run(qa);
             RichTextBoxPrintCtrl text = Results<RichTextBoxPrintCtrl>(qa).Single();
             text.Focus();
-            Pick(UI.Field<ToolStripMenuItem>(qa, "miTextResultsSelectAll"));
+            UI.Pick(UI.Field<ToolStripMenuItem>(qa, "miTextResultsSelectAll"));
             Assert.Equal(text.Text, text.SelectedText);
             string txt = Path.Combine(Path.GetTempPath(), "esql-results.txt");
             File.Delete(txt);
-            UI.Drive(() => Pick(UI.Field<ToolStripMenuItem>(qa, "miTextResultsSave")), SaveAs(txt));
+            UI.Drive(() => UI.Pick(UI.Field<ToolStripMenuItem>(qa, "miTextResultsSave")), UI.SaveAs(txt));
             Assert.Contains("2  Linus", File.ReadAllText(txt));
-        }
-
-        /// <summary>Raises the item's menu's ItemClicked, as a click on the shown menu does.</summary>
-        static void Pick(ToolStripItem item)
-        {
-            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
-        }
-
-        /// <summary>Answers a Save As dialog with the path.</summary>
-        static Func<Form, bool> SaveAs(string path)
-        {
-            return f =>
-            {
-                if (f.Text != "Save As") return false;
-                ComboBox name = All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                name.Text = path;
-                Button save = All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save");
-                f.BeginInvoke((Action)save.PerformClick);
-                return true;
-            };
-        }
-
-        static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control child in All(c)) yield return child;
-            }
         }
 
         [Fact]
