@@ -518,8 +518,13 @@ namespace QUAVAREL.EssentialSQL
                 DataGridViewRow r = dgvTable.CurrentRow;
                 // Records the original name. New rows give an empty string, which the drop loop
                 // skips.
-                DroppedColumns.Add(Convert.ToString(((DataRowView)r.DataBoundItem).Row["OrigName"]));
-                dgvTable.Rows.Remove(r);
+                DataRow row = ((DataRowView)r.DataBoundItem).Row;
+                DroppedColumns.Add(Convert.ToString(row["OrigName"]));
+                // Deleted in the bound table itself: Mono's grid does not pass Rows.Remove on to its
+                // source, and it writes the current cell's value into the row that takes the deleted
+                // one's place unless the current cell is cleared first.
+                dgvTable.CurrentCell = null;
+                row.Delete();
                 dgvTable.Refresh();
             }
             catch { }
@@ -532,7 +537,9 @@ namespace QUAVAREL.EssentialSQL
                 DataGridViewRow r = dgvTable.CurrentRow;
                 int rIndex = r.Index;
                 // The blank row goes above the current one and has no Orig values, so it is
-                // generated as an added column.
+                // generated as an added column. The current cell is cleared first, or Mono's grid
+                // writes its value into the row that takes its place.
+                dgvTable.CurrentCell = null;
                 _ColTable.Rows.InsertAt(_ColTable.NewRow(), _ColTable.Rows.IndexOf(((DataRowView)r.DataBoundItem).Row));
                 dgvTable.Refresh();
                 dgvTable.Rows[rIndex].Cells[0].Selected = true;

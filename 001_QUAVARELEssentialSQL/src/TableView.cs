@@ -527,9 +527,10 @@ namespace QUAVAREL.EssentialSQL
             {
                 if (MessageBox.Show("Are you sure you want to delete the selected row?", "Comfirm Deletion", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    // Removing a bound grid row deletes it in the bound DataTable. Update then
-                    // sends the DELETE. A null CurrentRow throws and is reported by the catch.
-                    dgvTable.Rows.Remove(dgvTable.CurrentRow);
+                    // Removing the current row from the grid's binding source deletes it in the
+                    // bound DataTable (Mono's grid does not pass Rows.Remove on to its source).
+                    // Update then sends the DELETE. With no current row the catch reports it.
+                    ((BindingSource)dgvTable.DataSource).RemoveCurrent();
                     IDA.Update(DS);
                 }
             }

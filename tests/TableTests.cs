@@ -1,0 +1,176 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ActiproSoftware.SyntaxEditor;
+using QUAVAREL.Database;
+using QUAVAREL.EssentialSQL;
+using QUAVAREL.EssentialSQL.Utils;
+using Xunit;
+
+namespace QUAVAREL.Tests
+{
+    /// <summary>
+    /// The table data view and the table builder as the main window opens them.
+    /// </summary>
+    public class TableTests : IDisposable
+    {
+        readonly QAMainForm main;
+
+        public TableTests()
+        {
+            Saved.Reset();
+            File.Delete(Serializer.ConfigurationFile);
+            main = ProgramTests.Start();
+        }
+
+        public void Dispose()
+        {
+            main.Close();
+        }
+
+        TableView View(string cxn, string table)
+        {
+            main.OpenTableView(cxn, table);
+            TableView tv = (TableView)ProgramTests.Documents(main).Last();
+            Assert.True(UI.WaitFor(() => !UI.Field<System.ComponentModel.BackgroundWorker>(tv, "bgWorker").IsBusy));
+            Application.DoEvents();
+            return tv;
+        }
+
+        [Theory]
+        [InlineData(Saved.PG, "public.customer")]
+        [InlineData(Saved.Maria, "customer")]
+        [InlineData(Saved.SQLite, "customer")]
+        public void TableRowsAreEditedAddedAndDeleted(string cxn, string table)
+        {
+            TableView tv = View(cxn, table);
+            DataGridView grid = UI.Field<DataGridView>(tv, "dgvTable");
+            BindingSource rows = (BindingSource)grid.DataSource;
+            Assert.Equal(3, rows.Count);
+            Assert.False(UI.Field<ToolStripLabel>(tv, "tslReadOnly").Visible);
+
+            // An edited row and a new row are written when the current row changes.
+            rows.Position = 1;
+            ((DataRowView)rows.Current)["city"] = "Turku";
+            rows.Position = 0;
+            DataRowView added = (DataRowView)rows.AddNew();
+            added["id"] = 20;
+            added["name"] = "Added";
+            added.EndEdit();
+            rows.Position = 1;
+            rows.Position = 0;
+
+            DatabaseAccess da = new DatabaseAccess(cxn);
+            Assert.Equal("Turku", da.ExecuteScalar("SELECT city FROM customer WHERE id = 2"));
+            Assert.Equal("Added", da.ExecuteScalar("SELECT name FROM customer WHERE id = 20"));
+
+            // The record box moves to a row number.
+            ToolStripTextBox record = UI.Field<ToolStripTextBox>(tv, "tstbRecord");
+            record.Text = "4";
+            typeof(TableView).GetMethod("tstbRecord_KeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tv, new object[] { null, new KeyEventArgs(Keys.Return) });
+            Assert.Equal(3, grid.CurrentCell.RowIndex);
+            Assert.Equal(20, Convert.ToInt32(((DataRowView)grid.CurrentRow.DataBoundItem)["id"]));
+
+            Assert.Equal(new[] { "Are you sure you want to delete the selected row?" },
+                UI.Answer(DialogResult.Yes, () => UI.Field<ToolStripButton>(tv, "tsbDelete").PerformClick()).ToArray());
+            Assert.Equal(0L, Convert.ToInt64(da.ExecuteScalar("SELECT count(*) FROM customer WHERE id = 20")));
+            da.ExecuteNonQuery("UPDATE customer SET city = 'Helsinki' WHERE id = 2");
+
+            UI.Field<ToolStripButton>(tv, "tsbRefresh").PerformClick();
+            Assert.True(UI.WaitFor(() => !UI.Field<System.ComponentModel.BackgroundWorker>(tv, "bgWorker").IsBusy));
+            Application.DoEvents();
+            Assert.Equal(3, ((BindingSource)grid.DataSource).Count);
+        }
+
+        [Fact]
+        public void ViewWithoutAKeyOpensReadOnly()
+        {
+            TableView tv = View(Saved.PG, "public.customer_city");
+            DataGridView grid = UI.Field<DataGridView>(tv, "dgvTable");
+            Assert.True(UI.Field<ToolStripLabel>(tv, "tslReadOnly").Visible);
+            Assert.True(grid.ReadOnly);
+            Assert.False(grid.AllowUserToAddRows);
+            Assert.False(UI.Field<ToolStripButton>(tv, "tsbDelete").Enabled);
+            Assert.Equal("of 2", UI.Field<ToolStripLabel>(tv, "tsLblRecords").Text);
+        }
+
+        /// <summary>
+        /// Columns put into the builder's table and the grid bound to it again, as the builder
+        /// loads an existing table (Mono's grid does not take rows typed into its new-row line).
+        /// </summary>
+        static void AddColumns(DataGridView grid, DataTable cols, params object[][] rows)
+        {
+            grid.DataSource = null;
+            foreach (object[] row in rows) cols.Rows.Add(row);
+            grid.DataSource = cols;
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void NewTableIsCreatedFromTheBuildersColumns()
+        {
+            main.OpenTableBuilder(Saved.PG, null);
+            TableBuilder tb = (TableBuilder)ProgramTests.Documents(main).Last();
+            Assert.Contains(UI.Field<ListBox>(tb, "lbTypes").Items.Cast<object>(), t => Convert.ToString(t).StartsWith("varchar("));
+            UI.Field<TextBox>(tb, "tbTableName").Text = "public.built";
+            DataTable cols = UI.Field<DataTable>(tb, "_ColTable");
+            AddColumns(UI.Field<DataGridView>(tb, "dgvTable"), cols, new object[] { "id", "integer", false }, new object[] { "label", "varchar(20)", true });
+
+            UI.Click(tb, "btnViewSQL");
+            SyntaxEditor editor = UI.Field<SyntaxEditor>(ProgramTests.Documents(main).Last(), "seQueryEditor");
+            Assert.Equal("CREATE TABLE public.built (id\tinteger\tNOT NULL,\nlabel\tvarchar(20)\tNULL\n);", editor.Text.Replace("\r", "").Trim());
+
+            tb.Activate();
+            Application.DoEvents();
+            Assert.Equal(new[] { "Table Created/Altered. public.built" }, UI.Answer(DialogResult.OK, () => UI.Click(tb, "btnSave")).ToArray());
+            DatabaseAccess da = new DatabaseAccess(Saved.PG);
+            Assert.Equal("NO|YES", string.Join("|", da.GetDatatable("SELECT is_nullable FROM information_schema.columns WHERE table_name = 'built' ORDER BY ordinal_position").Rows.Cast<DataRow>().Select(r => r[0])));
+            da.ExecuteNonQuery("DROP TABLE public.built");
+        }
+
+        [Fact]
+        public void EditTableChangesTheColumnsInOneTransaction()
+        {
+            DatabaseAccess da = new DatabaseAccess(Saved.PG);
+            da.ExecuteNonQuery("CREATE TABLE public.edited (id integer NOT NULL, a varchar(10), b integer NOT NULL, c integer)");
+            main.OpenTableBuilder(Saved.PG, "public.edited");
+            TableBuilder tb = (TableBuilder)ProgramTests.Documents(main).Last();
+            DataGridView grid = UI.Field<DataGridView>(tb, "dgvTable");
+            DataTable cols = UI.Field<DataTable>(tb, "_ColTable");
+            Func<string, DataRow> col = name => cols.Rows.Cast<DataRow>().Single(r => Convert.ToString(r["Name"]) == name);
+            Assert.Equal("id|a|b|c", string.Join("|", cols.Rows.Cast<DataRow>().Select(r => r["Name"])));
+
+            // Sorted by name descending (id, c, b, a), the grid's rows no longer stand at their
+            // table index.
+            cols.DefaultView.Sort = "Name DESC";
+            Application.DoEvents();
+            Func<string, DataGridViewCell> cell = name => grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["colColumn"].Value) == name).Cells[0];
+            grid.CurrentCell = cell("c");
+            UI.Field<ToolStripMenuItem>(tb, "deleteColumnToolStripMenuItem").PerformClick();
+            Assert.Equal("id|a|b", string.Join("|", cols.Rows.Cast<DataRow>().Select(r => r["Name"])));
+            grid.CurrentCell = null;
+            col("a")["Name"] = "alpha";
+            col("alpha")["DataType"] = "varchar(30)";
+            col("b")["IsNullable"] = true;
+            AddColumns(grid, cols, new object[] { "added", "date", true });
+            Assert.Equal(new[] { "Table Created/Altered. public.edited" }, UI.Answer(DialogResult.OK, () => UI.Click(tb, "btnSave")).ToArray());
+            Assert.Equal("id:integer:NO|alpha:character varying:YES|b:integer:YES|added:date:YES", string.Join("|",
+                da.GetDatatable("SELECT column_name, data_type, is_nullable FROM information_schema.columns WHERE table_name = 'edited' ORDER BY ordinal_position")
+                    .Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1] + ":" + r[2])));
+            Assert.Equal(30, Convert.ToInt32(da.ExecuteScalar("SELECT character_maximum_length FROM information_schema.columns WHERE table_name = 'edited' AND column_name = 'alpha'")));
+
+            // After the save the builder holds the table again; a column inserted above the current
+            // row goes right before it in the table, whatever the grid's order.
+            cols = UI.Field<DataTable>(tb, "_ColTable");
+            cols.DefaultView.Sort = "Name DESC";
+            Application.DoEvents();
+            grid.CurrentCell = cell("alpha");
+            UI.Field<ToolStripMenuItem>(tb, "insertColumnToolStripMenuItem").PerformClick();
+            Assert.Equal(DBNull.Value, cols.Rows[cols.Rows.IndexOf(col("alpha")) - 1]["OrigName"]);
+            da.ExecuteNonQuery("DROP TABLE public.edited");
+        }
+    }
+}
