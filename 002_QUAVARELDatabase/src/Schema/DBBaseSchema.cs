@@ -830,8 +830,9 @@ namespace QUAVAREL.Database.Schema
                 string[] szColRestrictions = new string[ColumnRestrictionsBASE.Length];
                 for (int i = 0; i < ColumnRestrictionsBASE.Length; i++)
                 {
+                    // An empty schema (a database without schemas) is no filter, as in the loaders.
                     if (ColumnRestrictionsBASE[i] == "SCHEMA")
-                        szColRestrictions[i] = CO.Schema;
+                        szColRestrictions[i] = string.IsNullOrEmpty(CO.Schema) ? null : CO.Schema;
                     else if (ColumnRestrictionsBASE[i] == "TABLE")
                         szColRestrictions[i] = CO.Name;
                     else

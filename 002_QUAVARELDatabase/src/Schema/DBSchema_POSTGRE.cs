@@ -105,6 +105,24 @@ namespace QUAVAREL.Database.Schema
         }
         #endregion
 
+        #region Class Generator
+        /// <summary>
+        /// The base list leaves out schema public with the system schemas; its tables and views
+        /// come first here.
+        /// </summary>
+        public override List<ClassGenObject> GetClassGenObjectList()
+        {
+            List<ClassGenObject> list = base.GetClassGenObjectList();
+            List<ClassGenObject> user = new List<ClassGenObject>();
+            foreach (DataRow dr in Select("SELECT table_name, table_type FROM information_schema.tables WHERE table_schema = 'public'" +
+                " ORDER BY table_type, table_name").Rows)
+                user.Add(new ClassGenObject { Schema = "public", Name = Convert.ToString(dr[0]),
+                    Type = Convert.ToString(dr[1]) == "VIEW" ? ClassGenObjectType.View : ClassGenObjectType.Table });
+            list.InsertRange(0, user);
+            return list;
+        }
+        #endregion
+
         #region Column Statements
         /// <summary>
         /// One statement per column that sets its type and its nullability.
