@@ -44,6 +44,7 @@ namespace QUAVAREL.EssentialSQL
         public Navigator()
         {
             InitializeComponent();
+            tvObjects.MouseDown += new MouseEventHandler(tvObjects_MouseDown);
             LoadConnections();
             // Removes the placeholder node put in by the designer, so the tree starts empty.
             tvObjects.Nodes.Clear();
@@ -873,6 +874,15 @@ namespace QUAVAREL.EssentialSQL
             // Right-clicks do not select in a TreeView. Selecting here means every context-menu
             // handler, which reads SelectedNode, acts on the clicked node.
             this.tvObjects.SelectedNode = e.Node;
+        }
+        /// <summary>
+        /// Mono opens a node's context menu before NodeMouseClick, so a right press selects the
+        /// node first and the menu's Opening handler sees the clicked node.
+        /// </summary>
+        private void tvObjects_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right && tvObjects.GetNodeAt(e.Location) != null)
+                this.tvObjects.SelectedNode = tvObjects.GetNodeAt(e.Location);
         }
         #region Drag and Drop
         private void tvObjects_DragEnter(object sender, DragEventArgs e)
