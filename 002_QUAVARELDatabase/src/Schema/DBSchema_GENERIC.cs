@@ -743,6 +743,19 @@ namespace QUAVAREL.Database.Schema
 
 
         /// <summary>
+        /// CALL with a placeholder per parameter, such as &lt;new_id,integer&gt;, for the databases
+        /// that call their procedures so (PostgreSQL, MySQL).
+        /// </summary>
+        protected static string CallStatement(string schema, string procedure, List<DBParameter> paramList)
+        {
+            List<string> args = new List<string>();
+            foreach (DBParameter param in paramList)
+                if (!param.IsReturn) args.Add("<" + param.Name + "," + param.DataTypeDisplay + ">");
+            return "CALL " + DBUtils.BuldQualifiedName(schema, procedure) + "(" + string.Join(", ", args.ToArray()) + ");" + Environment.NewLine;
+        }
+
+
+        /// <summary>
         /// Lookup a data type name from its unique int key for consistency
         /// </summary>
         /// <param name="iType"></param>

@@ -175,10 +175,7 @@ namespace QUAVAREL.Database.Schema
         #region Execute
         public override string sqlProcedureExecute(string schema, string procedure, List<DBParameter> paramList)
         {
-            List<string> args = new List<string>();
-            foreach (DBParameter param in paramList)
-                if (!param.IsReturn) args.Add("<" + param.Name + "," + param.DataTypeDisplay + ">");
-            return "CALL " + DBUtils.BuldQualifiedName(schema, procedure) + "(" + string.Join(", ", args.ToArray()) + ");" + Environment.NewLine;
+            return CallStatement(schema, procedure, paramList);
         }
         #endregion
 

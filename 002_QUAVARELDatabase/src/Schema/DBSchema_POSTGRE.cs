@@ -269,15 +269,9 @@ namespace QUAVAREL.Database.Schema
         #endregion
 
         #region Execute and Select
-        /// <summary>
-        /// CALL with a placeholder per parameter, such as &lt;new_id,integer&gt;.
-        /// </summary>
         public override string sqlProcedureExecute(string schema, string procedure, List<DBParameter> paramList)
         {
-            List<string> args = new List<string>();
-            foreach (DBParameter param in paramList)
-                if (!param.IsReturn) args.Add("<" + param.Name + "," + param.DataTypeDisplay + ">");
-            return "CALL " + DBUtils.BuldQualifiedName(schema, procedure) + "(" + string.Join(", ", args.ToArray()) + ");" + Environment.NewLine;
+            return CallStatement(schema, procedure, paramList);
         }
         #endregion
 
