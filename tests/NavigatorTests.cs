@@ -109,6 +109,22 @@ namespace QUAVAREL.Tests
         }
 
         [Fact]
+        public void ManageConnectionsReloadsTheConnectList()
+        {
+            ToolStripDropDownButton connect = UI.Field<ToolStripDropDownButton>(nav, "toolBtnConnect");
+            Assert.Equal(new[] { Saved.PG, Saved.Maria, Saved.SQLite }, connect.DropDownItems.OfType<ToolStripMenuItem>().Take(3).Select(i => i.Text).ToArray());
+            UI.Drive(() => connect.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Manage Connections...").PerformClick(), f =>
+            {
+                if (f.Text != "Connections") return false;
+                DatabaseConnections cxns = UI.Field<DatabaseConnections>(f, "DBConnections");
+                cxns.Connections.Add(new ConnectionItem { ConnectionName = "Added", ConnectionString = EncryptorDecryptor.Encrypt(Saved.Strings[Saved.SQLite]) });
+                CxnSerializer.SaveToFile(CxnSerializer.ConnectionFile, cxns);
+                return UI.Press("Connections", "btnClose")(f);
+            });
+            Assert.True(connect.DropDownItems.ContainsKey("Added"));
+        }
+
+        [Fact]
         public void DetailsFollowTheSelectedNode()
         {
             Connect(Saved.PG);
@@ -203,11 +219,15 @@ namespace QUAVAREL.Tests
         public void RenameRunsTheHandlersStatementsOrRollsBack()
         {
             Connect(Saved.PG);
+            DatabaseAccess da = new DatabaseAccess(Saved.PG);
+            Func<long> sessions = () => Convert.ToInt64(da.ExecuteScalar("SELECT count(*) FROM pg_stat_activity WHERE usename = 'esql'"));
+            long before = sessions();
             TreeNode note = Select("public.note");
             Rename(note, "public.memo");
             Assert.Equal("public.memo", note.Name);
             Assert.Equal("public.memo", ((DBTable)note.Tag).FullName);
-            DatabaseAccess da = new DatabaseAccess(Saved.PG);
+            // The rename's own connection is closed again.
+            Assert.Equal(before, sessions());
             Assert.Equal(1L, Convert.ToInt64(da.ExecuteScalar("SELECT count(*) FROM pg_class WHERE relname = 'memo'")));
 
             List<string> shown = UI.Answer(DialogResult.Yes, () => Rename(note, "public.customer"));
