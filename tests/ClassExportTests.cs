@@ -15,22 +15,13 @@ namespace QUAVAREL.Tests
     /// <summary>
     /// The class generator and the export wizard, opened from the main window, running as a trial.
     /// </summary>
-    public class ClassExportTests : IDisposable
+    public class ClassExportTests : MainWindowTests
     {
-        readonly QAMainForm main;
         readonly string dir = Path.Combine(Path.GetTempPath(), "esql-export");
 
         public ClassExportTests()
         {
-            Saved.Reset();
-            File.Delete(Serializer.ConfigurationFile);
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
-            main = ProgramTests.Start();
-        }
-
-        public void Dispose()
-        {
-            main.Close();
         }
 
         ClassBuilder Generator(string cxn, string table)

@@ -25,6 +25,18 @@ namespace QUAVAREL.Tests
             { SQLite, "Driver={SQLite3};Database=" + SQLiteFile },
         };
 
+        /// <summary>Runs the statements in one transaction on a connection of their own, as the navigator's rename does.</summary>
+        public static void RunInOneTransaction(string cxn, IEnumerable<string> statements)
+        {
+            using (DatabaseAccess da = new DatabaseAccess(cxn))
+            {
+                da.KeepConnectionOpen = true;
+                da.StartTransaction();
+                foreach (string sql in statements) da.ExecuteNonQuery(sql);
+                da.CommitTransaction();
+            }
+        }
+
         /// <summary>Writes the .cxn file beside the runner with the three test connections only.</summary>
         public static void Reset()
         {
@@ -32,6 +44,26 @@ namespace QUAVAREL.Tests
             foreach (KeyValuePair<string, string> kv in Strings)
                 cxns.Connections.Add(new ConnectionItem { ConnectionName = kv.Key, ConnectionString = EncryptorDecryptor.Encrypt(kv.Value), ConnectionType = ConnectionType.ODBC });
             Assert.True(CxnSerializer.SaveToFile(CxnSerializer.ConnectionFile, cxns));
+        }
+    }
+
+    /// <summary>
+    /// Tests that start from the program's start: saved test connections, default settings, the main window.
+    /// </summary>
+    public abstract class MainWindowTests : IDisposable
+    {
+        protected readonly QUAVAREL.EssentialSQL.QAMainForm main;
+
+        protected MainWindowTests()
+        {
+            Saved.Reset();
+            File.Delete(QUAVAREL.EssentialSQL.Utils.Serializer.ConfigurationFile);
+            main = ProgramTests.Start();
+        }
+
+        public void Dispose()
+        {
+            main.Close();
         }
     }
 

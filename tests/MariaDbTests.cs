@@ -106,12 +106,7 @@ namespace QUAVAREL.Tests
             foreach (var r in renames)
                 foreach (var pair in new[] { Tuple.Create(r.Item2, r.Item3), Tuple.Create(r.Item3, r.Item2) })
                 {
-                    DatabaseAccess rename = new DatabaseAccess(Saved.Maria);
-                    rename.KeepConnectionOpen = true;
-                    rename.StartTransaction();
-                    foreach (string sql in r.Item1(pair.Item1, pair.Item2)) rename.ExecuteNonQuery(sql);
-                    rename.CommitTransaction();
-                    rename.Dispose();
+                    Saved.RunInOneTransaction(Saved.Maria, r.Item1(pair.Item1, pair.Item2));
                     Assert.True(Exists(r.Item4, pair.Item2.Split('.').Last()), pair.Item2);
                     Assert.False(Exists(r.Item4, pair.Item1.Split('.').Last()), pair.Item1);
                 }

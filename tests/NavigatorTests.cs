@@ -18,24 +18,15 @@ namespace QUAVAREL.Tests
     /// <summary>
     /// The navigator as the main window creates it, on the saved test connections.
     /// </summary>
-    public class NavigatorTests : IDisposable
+    public class NavigatorTests : MainWindowTests
     {
-        readonly QAMainForm main;
         readonly Navigator nav;
         readonly TreeView tree;
 
         public NavigatorTests()
         {
-            Saved.Reset();
-            File.Delete(Serializer.ConfigurationFile);
-            main = ProgramTests.Start();
             nav = UI.Field<Navigator>(main, "_Navigator");
             tree = UI.Field<TreeView>(nav, "tvObjects");
-        }
-
-        public void Dispose()
-        {
-            main.Close();
         }
 
         TreeNode Connect(string cxn)

@@ -15,22 +15,8 @@ namespace QUAVAREL.Tests
     /// <summary>
     /// The query window as the main window opens it, on the saved test connections.
     /// </summary>
-    public class QueryWindowTests : IDisposable
+    public class QueryWindowTests : MainWindowTests
     {
-        readonly QAMainForm main;
-
-        public QueryWindowTests()
-        {
-            Saved.Reset();
-            File.Delete(Serializer.ConfigurationFile);
-            main = ProgramTests.Start();
-        }
-
-        public void Dispose()
-        {
-            main.Close();
-        }
-
         QAWindow Open(string cxn, string sql)
         {
             main.OpenNewWindow(cxn, sql);

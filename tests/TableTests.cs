@@ -15,22 +15,8 @@ namespace QUAVAREL.Tests
     /// <summary>
     /// The table data view and the table builder as the main window opens them.
     /// </summary>
-    public class TableTests : IDisposable
+    public class TableTests : MainWindowTests
     {
-        readonly QAMainForm main;
-
-        public TableTests()
-        {
-            Saved.Reset();
-            File.Delete(Serializer.ConfigurationFile);
-            main = ProgramTests.Start();
-        }
-
-        public void Dispose()
-        {
-            main.Close();
-        }
-
         TableView View(string cxn, string table)
         {
             main.OpenTableView(cxn, table);
