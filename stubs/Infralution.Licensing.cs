@@ -45,9 +45,24 @@ namespace Infralution.Licensing
             }
         }
 
-        public DateTime FirstUseDate { get { return _FirstUseDate; } }
-
         public int DaysInUse { get { return (int)(DateTime.Today - _FirstUseDate).TotalDays; } }
+    }
+
+    static class Dialogs
+    {
+        /// <summary>A fixed, centred dialog 380 wide.</summary>
+        internal static Form New(string title, int height)
+        {
+            return new Form
+            {
+                Text = title,
+                FormBorderStyle = FormBorderStyle.FixedDialog,
+                StartPosition = FormStartPosition.CenterScreen,
+                MaximizeBox = false,
+                MinimizeBox = false,
+                ClientSize = new Size(380, height),
+            };
+        }
     }
 
     public enum EvaluationDialogResult { Exit, Evaluate, Activate }
@@ -67,18 +82,13 @@ namespace Infralution.Licensing
         public int TrialDays { get; set; }
         public int ExtendedTrialDays { get; set; }
 
-        public int DaysLeft { get { return Math.Max(0, TrialDays + ExtendedTrialDays - _Monitor.DaysInUse); } }
+        int DaysLeft { get { return Math.Max(0, TrialDays + ExtendedTrialDays - _Monitor.DaysInUse); } }
 
         public EvaluationDialogResult ShowDialog()
         {
             EvaluationDialogResult result = EvaluationDialogResult.Exit;
-            using (Form form = new Form())
+            using (Form form = Dialogs.New("Evaluation", 110))
             {
-                form.Text = "Evaluation";
-                form.FormBorderStyle = FormBorderStyle.FixedDialog;
-                form.StartPosition = FormStartPosition.CenterScreen;
-                form.MaximizeBox = form.MinimizeBox = false;
-                form.ClientSize = new Size(380, 110);
                 Label days = new Label { Name = "lblDays", AutoSize = false, Bounds = new Rectangle(12, 12, 356, 50) };
                 days.Text = DaysLeft > 0
                     ? string.Format("You have {0} day(s) left to evaluate this product.", DaysLeft)
@@ -107,13 +117,8 @@ namespace Infralution.Licensing
     {
         public AuthenticatedLicense ShowDialog(string licenseFile, AuthenticatedLicense currentLicense)
         {
-            using (Form form = new Form())
+            using (Form form = Dialogs.New("Activate License", 90))
             {
-                form.Text = "Activate License";
-                form.FormBorderStyle = FormBorderStyle.FixedDialog;
-                form.StartPosition = FormStartPosition.CenterScreen;
-                form.MaximizeBox = form.MinimizeBox = false;
-                form.ClientSize = new Size(380, 90);
                 form.Controls.Add(new Label { Text = "License key:", Bounds = new Rectangle(12, 15, 80, 20) });
                 TextBox key = new TextBox { Name = "tbKey", Bounds = new Rectangle(95, 12, 273, 20) };
                 form.Controls.Add(key);
