@@ -46,6 +46,14 @@ CREATE USER IF NOT EXISTS 'esql'@'127.0.0.1' IDENTIFIED BY 'esql';
 CREATE USER IF NOT EXISTS 'esql'@'localhost' IDENTIFIED BY 'esql';
 GRANT ALL ON esql_test.* TO 'esql'@'127.0.0.1';
 GRANT ALL ON esql_test.* TO 'esql'@'localhost';
+-- Another database the user sees, with a table of the same name: the program lists the
+-- connected database's objects only.
+DROP DATABASE IF EXISTS esql_other;
+CREATE DATABASE esql_other;
+CREATE TABLE esql_other.customer (id int PRIMARY KEY, other_col int);
+CREATE VIEW esql_other.other_view AS SELECT 1 AS x;
+GRANT ALL ON esql_other.* TO 'esql'@'127.0.0.1';
+GRANT ALL ON esql_other.* TO 'esql'@'localhost';
 SQL
 mariadb --protocol=tcp -h 127.0.0.1 -u esql -pesql esql_test < tests/data/mariadb.sql
 

@@ -52,6 +52,31 @@ namespace QUAVAREL.Tests
             Assert.Contains("Public Class customer", result.Text);
         }
 
+        [Theory]
+        [InlineData(Saved.PG, "public.supplier")]
+        [InlineData(Saved.Maria, "supplier")]
+        public void GeneratedClassesListTheRowsThatReferToThem(string cxn, string table)
+        {
+            ClassBuilder cb = Generator(cxn, table);
+            UI.Field<Button>(cb, "btnGenerateClass").PerformClick();
+            string code = UI.Field<SyntaxEditor>(cb, "seResults").Text;
+            Assert.Contains("public List<part> partList", code);
+            Assert.Contains("_partList = new List<part>();", code);
+        }
+
+        [Fact]
+        public void MariaDbListsHoldTheConnectedDatabasesTablesOnly()
+        {
+            string[] tables = { "audit_log", "customer", "customer_city", "note", "part", "supplier" };
+            UI.Field<ToolStripMenuItem>(main, "miClassGenerator").PerformClick();
+            ClassBuilder cb = (ClassBuilder)ProgramTests.Documents(main).Last();
+            UI.Field<ToolStripComboBox>(cb, "tscbConnection").SelectedItem = Saved.Maria;
+            Assert.Equal(tables, UI.Field<ListView>(cb, "lvTables").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToArray());
+            ExportWizard wizard = Wizard(Saved.Maria);
+            Assert.Equal(tables.Select(t => "esql_test." + t), UI.Field<CheckedListBox>(wizard, "clbTables").Items.Cast<DBBaseObject>().Select(o => o.FullName).OrderBy(n => n));
+            wizard.Close();
+        }
+
         [Fact]
         public void CopyingGeneratedCodeIsRefusedInTrialMode()
         {
@@ -137,6 +162,21 @@ namespace QUAVAREL.Tests
             Assert.Equal("id#name", customer[0]);
             Assert.Equal(new[] { "1#'Ada'", "2#'Linus'", "3#'Grace'" }.OrderBy(l => l), customer.Skip(1).OrderBy(l => l));
             Assert.Equal("id", File.ReadAllLines(Path.Combine(folder, "audit_log.sql"))[0]);
+            wizard.Close();
+        }
+
+        [Fact]
+        public void SqliteTableWithTypesFillSchemaCannotReadExportsItsColumns()
+        {
+            ExportWizard wizard = Wizard(Saved.SQLite);
+            Check(wizard, "part", "part_no", "descr");
+            Assert.Equal(new[] { "part_no", "sup_id", "descr", "weight", "big_code", "added" }, UI.Field<CheckedListBox>(wizard, "clbColumns").Items.Cast<object>().Select(c => c.ToString()).ToArray());
+            UI.Field<RadioButton>(wizard, "rbInsertStatement").Checked = true;
+            string file = Path.Combine(dir, "part.sql");
+            Directory.CreateDirectory(dir);
+            UI.Field<TextBox>(wizard, "tbFileName").Text = file;
+            Export(wizard);
+            Assert.Equal("INSERT INTO part(part_no,descr) VALUES(10,'bolt');", File.ReadAllLines(file)[0]);
             wizard.Close();
         }
 

@@ -23,7 +23,7 @@ namespace QUAVAREL.Tests
 
         [Theory]
         [InlineData(Saved.PG, DatabaseType.POSTGRE, typeof(DBSchema_POSTGRE))]
-        [InlineData(Saved.Maria, DatabaseType.UNKNOWN, typeof(DBSchema_GENERIC))]
+        [InlineData(Saved.Maria, DatabaseType.MYSQL, typeof(DBSchema_MySQL))]
         [InlineData(Saved.SQLite, DatabaseType.UNKNOWN, typeof(DBSchema_GENERIC))]
         public void StructureLoadsThroughTheHandlerTheDatabaseNames(string cxn, DatabaseType type, Type handler)
         {
@@ -40,10 +40,8 @@ namespace QUAVAREL.Tests
             Assert.Contains(s.Views, v => v.Name == "customer_city");
             if (cxn == Saved.Maria)
             {
-                // MariaDB's driver reports no procedure parameters over ODBC; the generic handler
-                // files its function with the procedures.
                 Assert.Contains(s.Procedures, p => p.Name == "add_customer");
-                Assert.Contains(s.Procedures, p => p.Name == "customer_count");
+                Assert.Contains(s.Functions, p => p.Name == "customer_count");
             }
         }
 

@@ -9,8 +9,8 @@ using Xunit;
 namespace QUAVAREL.Tests
 {
     /// <summary>
-    /// The MySQL handler on MariaDB: MariaDB's driver names the server "MariaDB", which DatabaseAccess
-    /// does not map to MySQL, so the handler is made as GetDatabaseIFace makes it for MySQL.
+    /// The MySQL handler on MariaDB, as the connection picks it: MariaDB's driver names the server
+    /// "MariaDB".
     /// </summary>
     public class MariaDbTests
     {
@@ -21,14 +21,7 @@ namespace QUAVAREL.Tests
         {
             Saved.Reset();
             da = new DatabaseAccess(Saved.Maria);
-            my = new DBSchema_MySQL(da);
-        }
-
-        DBStructure Load()
-        {
-            DBStructure s = new DBStructure { Name = Saved.Maria, DatabaseName = da.DatabaseName, DBType = DatabaseType.MYSQL, IDBSchema_Object = my };
-            my.LoadStructureInfo(s);
-            return s;
+            my = (DBSchema_MySQL)da.ISchema;
         }
 
         bool Exists(string kind, string name)
@@ -47,8 +40,9 @@ namespace QUAVAREL.Tests
         [Fact]
         public void ObjectsLoadWithTheirDatabaseAsSchema()
         {
-            DBStructure s = Load();
-            Assert.Equal(new[] { "esql_test.audit_log", "esql_test.customer", "esql_test.note" }, s.Tables.Select(t => t.FullName).OrderBy(n => n).ToArray());
+            DBStructure s = da.GetDatabaseStructure();
+            // Another database that the user sees holds a customer table and a view of its own.
+            Assert.Equal(new[] { "esql_test.audit_log", "esql_test.customer", "esql_test.note", "esql_test.part", "esql_test.supplier" }, s.Tables.Select(t => t.FullName).OrderBy(n => n).ToArray());
             Assert.All(s.SystemTables, t => Assert.Equal("performance_schema", t.Schema));
             Assert.Equal("esql_test.customer_city", Assert.Single(s.Views).FullName);
             Assert.Equal("esql_test.add_customer", Assert.Single(s.Procedures).FullName);
@@ -115,7 +109,7 @@ namespace QUAVAREL.Tests
         [Fact]
         public void ExecuteAndSelectRunWithTheirParametersFilledIn()
         {
-            DBStructure s = Load();
+            DBStructure s = da.GetDatabaseStructure();
             // MariaDB's driver reports no procedure parameters over ODBC, so the loaded routines have none.
             Assert.Empty(s.Procedures[0].Parameters);
             Assert.Equal("CALL esql_test.add_customer();" + Environment.NewLine, my.sqlProcedureExecute("esql_test", "add_customer", s.Procedures[0].Parameters));

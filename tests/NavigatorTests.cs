@@ -65,7 +65,7 @@ namespace QUAVAREL.Tests
 
         [Theory]
         [InlineData(Saved.PG, "PG test [127.0.0.1 - esql_test]", "public.customer")]
-        [InlineData(Saved.Maria, "MariaDB test [127.0.0.1 - esql_test]", "customer")]
+        [InlineData(Saved.Maria, "MariaDB test [127.0.0.1 - esql_test]", "esql_test.customer")]
         [InlineData(Saved.SQLite, null, "customer")]
         public void ConnectShowsTheConnectionsObjects(string cxn, string caption, string table)
         {
@@ -100,6 +100,50 @@ namespace QUAVAREL.Tests
         }
 
         [Fact]
+        public void MariaDbListsTheConnectedDatabaseThroughTheMySqlHandler()
+        {
+            TreeNode root = Connect(Saved.Maria);
+            Assert.IsType<DBSchema_MySQL>(((DBStructure)root.Tag).IDBSchema_Object);
+            Assert.Equal(new[] { "esql_test.audit_log", "esql_test.customer", "esql_test.note", "esql_test.part", "esql_test.supplier" },
+                root.Nodes["Tables"].Nodes.Cast<TreeNode>().Where(n => n.Tag is DBTable).Select(n => n.Name).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "esql_test.customer_city" }, root.Nodes["Views"].Nodes.Cast<TreeNode>().Where(n => n.Tag is DBView).Select(n => n.Name).ToArray());
+            Assert.True(root.Nodes["Functions"].Nodes.ContainsKey("esql_test.customer_count"));
+            Assert.True(root.Nodes["Procedures"].Nodes.ContainsKey("esql_test.add_customer"));
+
+            OpenMenu(Select("esql_test.customer"));
+            UI.Field<ToolStripMenuItem>(nav, "miTableScriptCreate").DropDownItems.OfType<ToolStripMenuItem>().Single(i => (string)i.Tag == "1").PerformClick();
+            Assert.StartsWith("CREATE TABLE `customer`", LastQueryText());
+
+            TreeNode note = Select("esql_test.note");
+            Rename(note, "esql_test.memo");
+            Assert.Equal("esql_test.memo", ((DBTable)note.Tag).FullName);
+            DatabaseAccess da = new DatabaseAccess(Saved.Maria);
+            Assert.Equal(1L, Convert.ToInt64(da.ExecuteScalar("SELECT count(*) FROM information_schema.tables WHERE table_schema = DATABASE() AND table_name = 'memo'")));
+            Rename(note, "esql_test.note");
+        }
+
+        [Theory]
+        [InlineData(Saved.PG, "public.part", "part_pkey")]
+        [InlineData(Saved.Maria, "esql_test.part", "PRIMARY")]
+        public void KeysAndConstraintsShowUnderTheirTable(string cxn, string table, string primary)
+        {
+            Connect(cxn);
+            TreeNode part = Select(table);
+            TreeNode keys = part.Nodes["Keys"];
+            Assert.Equal("primary_key_16.png", keys.Nodes[primary].ImageKey);
+            Assert.Equal("foreign_key_16.png", keys.Nodes["fk_part_supplier"].ImageKey);
+            Assert.Equal(new[] { "sup_id" }, ((DBKey)keys.Nodes["fk_part_supplier"].Tag).Columns.ToArray());
+            Assert.StartsWith("sup_id (FK,", part.Nodes["Columns"].Nodes["sup_id"].Text);
+            TreeNode constraints = part.Nodes["Constraints"];
+            Assert.Equal("foreign_key_16.png", constraints.Nodes["fk_part_supplier"].ImageKey);
+            Assert.StartsWith("FOREIGN KEY (sup_id) REFERENCES ", ((DBConstraint)constraints.Nodes["fk_part_supplier"].Tag).Definition);
+            Assert.StartsWith("CHECK (", ((DBConstraint)constraints.Nodes["ck_part_weight"].Tag).Definition);
+            TreeNode supplier = Select(table.Replace("part", "supplier"));
+            Assert.True(((DBKey)supplier.Nodes["Keys"].Nodes["uq_supplier_name"].Tag).IsUnique);
+            Assert.Equal("UNIQUE", ((DBConstraint)supplier.Nodes["Constraints"].Nodes["uq_supplier_name"].Tag).ConstraintType);
+        }
+
+        [Fact]
         public void ManageConnectionsReloadsTheConnectList()
         {
             ToolStripDropDownButton connect = UI.Field<ToolStripDropDownButton>(nav, "toolBtnConnect");
@@ -126,6 +170,7 @@ namespace QUAVAREL.Tests
             Func<string, string> value = name => list.Items.Cast<ListViewItem>().First(i => i.Text == name).SubItems[1].Text;
             Assert.Equal(Saved.PG, value("Connection"));
             Assert.Equal("public.customer", value("FullName"));
+            Assert.Equal("[2] customer_pkey, ix_customer_name", value("Indexes"));
             Select("public.customer_count");
             Assert.Equal("customer_count", value("Name"));
             Assert.StartsWith("[2] ", value("Parameters"));

@@ -43,7 +43,7 @@ namespace QUAVAREL.Tests
         {
             DBStructure s = da.GetDatabaseStructure();
             Assert.IsType<DBSchema_POSTGRE>(pg);
-            Assert.Equal(new[] { "audit_log", "customer", "note" }, s.Tables.Select(t => t.Name).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "audit_log", "customer", "note", "part", "supplier" }, s.Tables.Select(t => t.Name).OrderBy(n => n).ToArray());
             Assert.All(s.SystemTables, t => Assert.Contains(t.Schema, new[] { "pg_catalog", "information_schema" }));
             Assert.Contains(s.SystemTables, t => t.FullName == "pg_catalog.pg_class");
             Assert.Equal("public.customer_city", Assert.Single(s.Views).FullName);

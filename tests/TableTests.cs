@@ -117,6 +117,22 @@ namespace QUAVAREL.Tests
             da.ExecuteNonQuery("DROP TABLE public.built");
         }
 
+        [Theory]
+        [InlineData(Saved.PG, "public.supplier")]
+        [InlineData(Saved.Maria, "esql_test.supplier")]
+        public void EditTableKeepsTheDeclaredTypeOfAColumnWhoseNullabilityChanges(string cxn, string table)
+        {
+            main.OpenTableBuilder(cxn, table);
+            TableBuilder tb = (TableBuilder)ProgramTests.Documents(main).Last();
+            DataRow name = UI.Field<DataTable>(tb, "_ColTable").Rows.Cast<DataRow>().Single(r => Convert.ToString(r["Name"]) == "name");
+            Assert.Equal("varchar(40)", name["DataType"]);
+            name["IsNullable"] = true;
+            Assert.Equal(new[] { "Table Created/Altered. " + table }, UI.Answer(DialogResult.OK, () => UI.Click(tb, "btnSave")).ToArray());
+            DatabaseAccess da = new DatabaseAccess(cxn);
+            DataRow col = da.GetDatarow("SELECT character_maximum_length, is_nullable FROM information_schema.columns WHERE table_name = 'supplier' AND column_name = 'name'");
+            Assert.Equal("40|YES", Convert.ToInt32(col[0]) + "|" + col[1]);
+        }
+
         [Fact]
         public void EditTableChangesTheColumnsInOneTransaction()
         {

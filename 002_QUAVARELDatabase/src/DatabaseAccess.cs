@@ -790,7 +790,8 @@ namespace QUAVAREL.Database
 			// gives MSSQL and "PostgreSQL" gives POSTGRE.
 			if(szServer.ToUpper().Contains("SQL SERVER") || szServer.ToUpper().Contains("SQLSERVER")) return DatabaseType.MSSQL;
 			else if(szServer.ToUpper().Contains("INFORMIX") || szServer.ToUpper().Contains("INFORMIX")) return DatabaseType.INFORMIX;
-			else if(szServer.ToUpper().Contains("MYSQL")) return DatabaseType.MYSQL;
+			// MariaDB speaks MySQL's dialect and gets its handler.
+			else if(szServer.ToUpper().Contains("MYSQL") || szServer.ToUpper().Contains("MARIADB")) return DatabaseType.MYSQL;
             else if (szServer.ToUpper().Contains("POSTGRESQL")) return DatabaseType.POSTGRE;
             else if (szServer.ToUpper().Contains("FIREBIRD")) return DatabaseType.FIREBIRD;
 			else return DatabaseType.UNKNOWN;

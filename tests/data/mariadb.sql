@@ -7,3 +7,5 @@ CREATE FUNCTION customer_count(min_id int) RETURNS int READS SQL DATA RETURN (SE
 CREATE PROCEDURE add_customer(new_id int, new_name varchar(50)) INSERT INTO customer (id, name) VALUES (new_id, new_name);
 CREATE TRIGGER tr_customer_insert AFTER INSERT ON customer FOR EACH ROW INSERT INTO audit_log (customer_id, note) VALUES (NEW.id, 'insert');
 CREATE TABLE note (id int PRIMARY KEY, body varchar(200) NOT NULL DEFAULT 'none', added date);
+CREATE TABLE supplier (sup_id int PRIMARY KEY, name varchar(40) NOT NULL, CONSTRAINT uq_supplier_name UNIQUE (name));
+CREATE TABLE part (part_no int PRIMARY KEY, sup_id int NOT NULL, descr text, weight decimal(8,2), added date, CONSTRAINT fk_part_supplier FOREIGN KEY (sup_id) REFERENCES supplier(sup_id), CONSTRAINT ck_part_weight CHECK (weight > 0));

@@ -8,3 +8,5 @@ CREATE PROCEDURE add_customer(new_id integer, new_name varchar) LANGUAGE sql AS 
 CREATE FUNCTION log_customer() RETURNS trigger LANGUAGE plpgsql AS $$ BEGIN INSERT INTO audit_log (customer_id, note) VALUES (NEW.id, 'insert'); RETURN NEW; END $$;
 CREATE TRIGGER tr_customer_insert AFTER INSERT ON customer FOR EACH ROW EXECUTE FUNCTION log_customer();
 CREATE TABLE note (id integer PRIMARY KEY, body varchar(200) NOT NULL DEFAULT 'none', added date);
+CREATE TABLE supplier (sup_id integer PRIMARY KEY, name varchar(40) NOT NULL CONSTRAINT uq_supplier_name UNIQUE);
+CREATE TABLE part (part_no integer PRIMARY KEY, sup_id integer NOT NULL CONSTRAINT fk_part_supplier REFERENCES supplier(sup_id), descr text, weight numeric(8,2) CONSTRAINT ck_part_weight CHECK (weight > 0), added date);

@@ -4,3 +4,7 @@ CREATE TABLE audit_log (id integer PRIMARY KEY AUTOINCREMENT, customer_id intege
 INSERT INTO customer (id, name, city) VALUES (1, 'Ada', 'London'), (2, 'Linus', 'Helsinki'), (3, 'Grace', NULL);
 CREATE VIEW customer_city AS SELECT id, name, city FROM customer WHERE city IS NOT NULL;
 CREATE TRIGGER tr_customer_insert AFTER INSERT ON customer BEGIN INSERT INTO audit_log (customer_id, note) VALUES (NEW.id, 'insert'); END;
+CREATE TABLE supplier (sup_id integer PRIMARY KEY, name text);
+CREATE TABLE part (part_no integer PRIMARY KEY, sup_id integer NOT NULL REFERENCES supplier(sup_id), descr text, weight double, big_code bigint, added datetime);
+INSERT INTO supplier VALUES (1, 'Acme');
+INSERT INTO part VALUES (10, 1, 'bolt', 0.5, 9000000000, '2020-01-02');

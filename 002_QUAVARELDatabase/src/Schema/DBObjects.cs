@@ -191,6 +191,11 @@ namespace QUAVAREL.Database.Schema
         public bool IsInput;
         public bool IsOutput;
         public bool IsReturn;
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 
     public class DBIndex
@@ -201,6 +206,11 @@ namespace QUAVAREL.Database.Schema
         public bool IsUnique;
         public bool IsClustered;
         public List<string> Columns = new List<string>();
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 
     public class DBKey
@@ -210,6 +220,11 @@ namespace QUAVAREL.Database.Schema
         public bool IsFK;
         public bool IsUnique;
         public List<string> Columns = new List<string>();
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 
     public class DBConstraint
@@ -217,6 +232,11 @@ namespace QUAVAREL.Database.Schema
         public string Name;
         public string ConstraintType;
         public string Definition;
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
     #endregion
 

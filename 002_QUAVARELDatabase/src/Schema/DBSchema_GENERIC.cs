@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Text.RegularExpressions;
 
 namespace QUAVAREL.Database.Schema
 {
@@ -95,6 +96,7 @@ namespace QUAVAREL.Database.Schema
                 // the data is already cached.
                 CacheTables();
                 LoadColumns(table);
+                LoadCatalogDetails(new List<DBTable> { table }, new List<DBView>());
             }
             catch (Exception)
             { // Not found?
@@ -504,7 +506,8 @@ namespace QUAVAREL.Database.Schema
                 FullName = ((DBView)TblOrView).FullName;
             }
             // An empty schema is searched as null rather than as an empty string, both for the
-            // index restrictions and for the column lookup below.
+            // index restrictions and for the column lookup below; a provider whose column rows
+            // hold an empty schema (SQLite) is looked up again with one.
             Schema = string.IsNullOrEmpty(Schema) ? null : Schema;
 
             try
@@ -554,6 +557,8 @@ namespace QUAVAREL.Database.Schema
             DataView DV = DVColumns;
             // The key order must match the sort of DVColumns, schema first and then table name.
             DRV_Columns = DV.FindRows(new Object[] { Schema, TableName });
+            if (DRV_Columns.Length == 0 && Schema == null)
+                DRV_Columns = DV.FindRows(new Object[] { "", TableName });
             foreach(DataRowView drv in DRV_Columns)
             { // foreach
                 // find existing
@@ -740,6 +745,96 @@ namespace QUAVAREL.Database.Schema
                 } // column
             } // foreach
         } // LoadIndexes(2)
+
+
+        #region Keys and declared types
+        /// <summary>
+        /// The handler's catalog query for keys and constraints, one row per constraint column in
+        /// order: table_schema, table_name, constraint_name, constraint_type (PRIMARY KEY, FOREIGN
+        /// KEY, UNIQUE or CHECK), column_name, a foreign key's ref_schema and ref_table, and the
+        /// definition (null builds it from the key). Null where the handler reads none.
+        /// </summary>
+        protected virtual string KeysQuery { get { return null; } }
+
+        /// <summary>
+        /// The handler's catalog query for the columns' declared types: table_schema, table_name,
+        /// column_name and the type as DDL text ("varchar(40)"). Null where the handler reads none.
+        /// </summary>
+        protected virtual string TypesQuery { get { return null; } }
+
+        /// <summary>
+        /// Gives the loaded columns their declared types and lengths (a length is the type's first
+        /// number in brackets), and the tables their keys and constraints.
+        /// </summary>
+        protected void LoadCatalogDetails(List<DBTable> tables, List<DBView> views)
+        {
+            if (TypesQuery != null)
+            {
+                Dictionary<string, string> types = new Dictionary<string, string>();
+                foreach (DataRow dr in Select(TypesQuery).Rows)
+                    types[DBUtils.BuldQualifiedName(Convert.ToString(dr[0]), Convert.ToString(dr[1])) + "." + dr[2]] = Convert.ToString(dr[3]);
+                foreach (DBTable table in tables) Declare(types, table.FullName, table.Columns);
+                foreach (DBView view in views) Declare(types, view.FullName, view.Columns);
+            }
+            if (KeysQuery == null) return;
+            foreach (DataRow dr in Select(KeysQuery).Rows)
+            {
+                DBTable table = tables.Find(t => t.Schema == Convert.ToString(dr["table_schema"]) && t.Name == Convert.ToString(dr["table_name"]));
+                if (table == null) continue;
+                string name = Convert.ToString(dr["constraint_name"]), type = Convert.ToString(dr["constraint_type"]);
+                DBConstraint constraint = table.Constraints.Find(c => c.Name == name);
+                if (constraint == null)
+                    table.Constraints.Add(constraint = new DBConstraint { Name = name, ConstraintType = type, Definition = dr["definition"] == DBNull.Value ? null : Convert.ToString(dr["definition"]) });
+                if (type == "CHECK") continue;
+                DBKey key = GetKeyByName(table.Keys, name);
+                if (key == null)
+                    table.Keys.Add(key = new DBKey { Name = name, IsPK = type == "PRIMARY KEY", IsFK = type == "FOREIGN KEY", IsUnique = type != "FOREIGN KEY" });
+                key.Columns.Add(Convert.ToString(dr["column_name"]));
+                if (dr["definition"] == DBNull.Value)
+                    constraint.Definition = type + " (" + string.Join(", ", key.Columns.ToArray()) + ")" + (dr["ref_table"] == DBNull.Value ? "" :
+                        " REFERENCES " + DBUtils.BuldQualifiedName(Convert.ToString(dr["ref_schema"]), Convert.ToString(dr["ref_table"])));
+                DBColumn column = GetColumnByName(table.Columns, Convert.ToString(dr["column_name"]));
+                if (column != null) { column.IsPK |= key.IsPK; column.IsFK |= key.IsFK; }
+            }
+        }
+
+        private static void Declare(Dictionary<string, string> types, string owner, List<DBColumn> columns)
+        {
+            string type;
+            foreach (DBColumn column in columns)
+            {
+                if (!types.TryGetValue(owner + "." + column.Name, out type)) continue;
+                column.DataTypeDisplay = type;
+                Match length = Regex.Match(type, @"\((\d+)");
+                column.DataLength = length.Success ? int.Parse(length.Groups[1].Value) : (int?)null;
+            }
+        }
+
+        /// <summary>
+        /// The foreign keys that point at the object give the generated class a list of the rows
+        /// that refer to it: one per key, named after the referring table (and the key's name where
+        /// that table refers twice).
+        /// </summary>
+        public override void LoadClassGenObjectDetails(ref ClassGenObject CO)
+        {
+            base.LoadClassGenObjectDetails(ref CO);
+            if (KeysQuery == null) return;
+            List<string> keys = new List<string>();
+            foreach (DataRow dr in Select(KeysQuery).Rows)
+            {
+                string name = Convert.ToString(dr["constraint_name"]);
+                if (Convert.ToString(dr["constraint_type"]) != "FOREIGN KEY" || Convert.ToString(dr["ref_table"]) != CO.Name || keys.Contains(name)
+                    || (!string.IsNullOrEmpty(CO.Schema) && Convert.ToString(dr["ref_schema"]) != CO.Schema)) continue;
+                keys.Add(name);
+                ClassObjFKReferences reference = new ClassObjFKReferences();
+                reference.ReferenceName = new ClassGenObject { Name = Convert.ToString(dr["table_name"]) }.ClassName;
+                reference.VariableName = CO.ReferencedBy.Exists(r => r.ReferenceName == reference.ReferenceName)
+                    ? reference.ReferenceName + "_" + new ClassGenObject { Name = name }.ClassName : reference.ReferenceName;
+                reference.Comments = "Rows of " + DBUtils.BuldQualifiedName(Convert.ToString(dr["table_schema"]), Convert.ToString(dr["table_name"])) + " that refer to this one (" + name + ").";
+                CO.ReferencedBy.Add(reference);
+            }
+        }
+        #endregion
 
 
         /// <summary>

@@ -17,6 +17,40 @@ namespace QUAVAREL.Database.Schema
         {
         }
 
+        #region Structure
+        public override bool LoadStructureInfo(DBStructure structure)
+        {
+            base.LoadStructureInfo(structure);
+            try { LoadCatalogDetails(structure.Tables, structure.Views); }
+            catch { } // Not critical
+            return true;
+        }
+
+        /// <summary>
+        /// Primary and unique keys with their index's columns, foreign keys with their columns and
+        /// referenced table, and check constraints with their text.
+        /// </summary>
+        protected override string KeysQuery
+        {
+            get
+            {
+                return "SELECT SCHEMA_NAME(t.schema_id) AS table_schema, t.name AS table_name, k.name AS constraint_name," +
+                    " CASE k.type WHEN 'PK' THEN 'PRIMARY KEY' ELSE 'UNIQUE' END AS constraint_type, c.name AS column_name," +
+                    " NULL AS ref_schema, NULL AS ref_table, NULL AS definition, ic.key_ordinal AS ord" +
+                    " FROM sys.key_constraints k JOIN sys.tables t ON t.object_id = k.parent_object_id" +
+                    " JOIN sys.index_columns ic ON ic.object_id = k.parent_object_id AND ic.index_id = k.unique_index_id" +
+                    " JOIN sys.columns c ON c.object_id = ic.object_id AND c.column_id = ic.column_id" +
+                    " UNION ALL SELECT SCHEMA_NAME(t.schema_id), t.name, f.name, 'FOREIGN KEY', c.name, SCHEMA_NAME(r.schema_id), r.name, NULL, fc.constraint_column_id" +
+                    " FROM sys.foreign_keys f JOIN sys.tables t ON t.object_id = f.parent_object_id JOIN sys.tables r ON r.object_id = f.referenced_object_id" +
+                    " JOIN sys.foreign_key_columns fc ON fc.constraint_object_id = f.object_id" +
+                    " JOIN sys.columns c ON c.object_id = fc.parent_object_id AND c.column_id = fc.parent_column_id" +
+                    " UNION ALL SELECT SCHEMA_NAME(t.schema_id), t.name, k.name, 'CHECK', NULL, NULL, NULL, 'CHECK ' + k.definition, 0" +
+                    " FROM sys.check_constraints k JOIN sys.tables t ON t.object_id = k.parent_object_id" +
+                    " ORDER BY table_schema, table_name, constraint_name, ord";
+            }
+        }
+        #endregion
+
         #region Column Statements
         public override List<string> sqlColumnModify(string table, DBColumn[] columns)
         {

@@ -21,8 +21,10 @@ namespace QUAVAREL.Database.Schema
 
         #region Structure
         /// <summary>
-        /// The generic loaders read the objects; each then takes its database from the catalog,
-        /// and triggers are added to their tables.
+        /// The generic loaders read the objects of every database the user can see, unqualified;
+        /// each then takes its database from the catalog, where the connected one wins a shared
+        /// name. The connected database's objects stay, once each; the server's own go to the
+        /// system lists. Triggers are added to their tables.
         /// </summary>
         public override bool LoadStructureInfo(DBStructure structure)
         {
@@ -34,27 +36,51 @@ namespace QUAVAREL.Database.Schema
                     databases[Convert.ToString(dr[1])] = Convert.ToString(dr[0]);
                 foreach (DataRow dr in Select("SELECT routine_schema, routine_name FROM information_schema.routines ORDER BY routine_schema = DATABASE()").Rows)
                     databases[Convert.ToString(dr[1])] = Convert.ToString(dr[0]);
-                SetDatabase(databases, structure.Tables, structure.SystemTables);
-                SetDatabase(databases, structure.Views, structure.SystemViews);
-                SetDatabase(databases, structure.Procedures, structure.SystemProcedures);
-                SetDatabase(databases, structure.Functions, structure.SystemFunctions);
+                string current = Convert.ToString(Select("SELECT DATABASE()").Rows[0][0]);
+                SetDatabase(databases, current, structure.Tables, structure.SystemTables);
+                SetDatabase(databases, current, structure.Views, structure.SystemViews);
+                SetDatabase(databases, current, structure.Procedures, structure.SystemProcedures);
+                SetDatabase(databases, current, structure.Functions, structure.SystemFunctions);
                 LoadTriggers();
+                LoadCatalogDetails(structure.Tables, structure.Views);
             }
             catch { } // Not critical
             return true;
         }
 
-        private static void SetDatabase<T>(Dictionary<string, string> databases, List<T> user, List<T> system) where T : DBBaseObject
+        private static void SetDatabase<T>(Dictionary<string, string> databases, string current, List<T> user, List<T> system) where T : DBBaseObject
         {
             foreach (T obj in user.ToArray())
             {
                 if (!string.IsNullOrEmpty(obj.Schema) || !databases.ContainsKey(obj.Name)) continue;
                 obj.Schema = databases[obj.Name];
+                user.Remove(obj);
                 if (Array.IndexOf(SystemDatabases, obj.Schema.ToLower()) >= 0)
-                {
-                    user.Remove(obj);
                     system.Add(obj);
-                }
+                else if (obj.Schema == current && !user.Exists(o => o.FullName == obj.FullName))
+                    user.Add(obj);
+            }
+        }
+
+        protected override string TypesQuery
+        {
+            get { return "SELECT table_schema, table_name, column_name, column_type FROM information_schema.columns WHERE table_schema = DATABASE()"; }
+        }
+
+        /// <summary>
+        /// A check constraint's text comes from the catalog; the generic handler writes out the keys'.
+        /// </summary>
+        protected override string KeysQuery
+        {
+            get
+            {
+                return "SELECT t.table_schema, t.table_name, t.constraint_name, t.constraint_type, k.column_name," +
+                    " k.referenced_table_schema AS ref_schema, k.referenced_table_name AS ref_table, CONCAT('CHECK (', c.check_clause, ')') AS definition" +
+                    " FROM information_schema.table_constraints t LEFT JOIN information_schema.key_column_usage k" +
+                    " ON k.constraint_schema = t.constraint_schema AND k.table_name = t.table_name AND k.constraint_name = t.constraint_name" +
+                    " LEFT JOIN information_schema.check_constraints c" +
+                    " ON t.constraint_type = 'CHECK' AND c.constraint_schema = t.constraint_schema AND c.constraint_name = t.constraint_name" +
+                    " WHERE t.table_schema = DATABASE() ORDER BY t.table_name, t.constraint_name, k.ordinal_position";
             }
         }
 
@@ -67,6 +93,24 @@ namespace QUAVAREL.Database.Schema
                 if (owner != null)
                     owner.Triggers.Add(new DBTrigger { Schema = Convert.ToString(dr[0]), Name = Convert.ToString(dr[1]), Type = "TRIGGER" });
             }
+        }
+        #endregion
+
+        #region Class Generator
+        /// <summary>
+        /// The connected database's tables and views; the base list holds every database's,
+        /// unqualified. Their schema stays empty: MySQL's driver takes no schema in its column
+        /// restrictions.
+        /// </summary>
+        public override List<ClassGenObject> GetClassGenObjectList()
+        {
+            List<ClassGenObject> list = base.GetClassGenObjectList();
+            list.Clear();
+            foreach (DataRow dr in Select("SELECT table_name, table_type FROM information_schema.tables WHERE table_schema = DATABASE()" +
+                " ORDER BY table_type, table_name").Rows)
+                list.Add(new ClassGenObject { Schema = "", Name = Convert.ToString(dr[0]),
+                    Type = Convert.ToString(dr[1]) == "VIEW" ? ClassGenObjectType.View : ClassGenObjectType.Table });
+            return list;
         }
         #endregion
 

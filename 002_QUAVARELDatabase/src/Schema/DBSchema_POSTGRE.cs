@@ -30,7 +30,39 @@ namespace QUAVAREL.Database.Schema
             catch { } // Not critical
             try { LoadTriggers(); }
             catch { } // Not critical
+            try { LoadCatalogDetails(structure.Tables, structure.Views); }
+            catch { } // Not critical
             return true;
+        }
+
+        /// <summary>
+        /// A type's name as the driver gives it ("varchar") with its declared modifier ("(40)").
+        /// </summary>
+        protected override string TypesQuery
+        {
+            get
+            {
+                return "SELECT n.nspname, c.relname, a.attname, t.typname || coalesce(substring(format_type(a.atttypid, a.atttypmod) from '\\(.*\\)'), '')" +
+                    " FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid JOIN pg_namespace n ON n.oid = c.relnamespace" +
+                    " JOIN pg_type t ON t.oid = a.atttypid WHERE a.attnum > 0 AND NOT a.attisdropped AND c.relkind IN ('r', 'v', 'm', 'p')" +
+                    " AND n.nspname NOT IN ('pg_catalog', 'information_schema')";
+            }
+        }
+
+        protected override string KeysQuery
+        {
+            get
+            {
+                return "SELECT n.nspname AS table_schema, c.relname AS table_name, k.conname AS constraint_name," +
+                    " CASE k.contype WHEN 'p' THEN 'PRIMARY KEY' WHEN 'f' THEN 'FOREIGN KEY' WHEN 'u' THEN 'UNIQUE' ELSE 'CHECK' END AS constraint_type," +
+                    " a.attname AS column_name, rn.nspname AS ref_schema, r.relname AS ref_table, pg_get_constraintdef(k.oid) AS definition" +
+                    " FROM pg_constraint k JOIN pg_class c ON c.oid = k.conrelid JOIN pg_namespace n ON n.oid = c.relnamespace" +
+                    " LEFT JOIN LATERAL unnest(k.conkey) WITH ORDINALITY AS u(attnum, ord) ON true" +
+                    " LEFT JOIN pg_attribute a ON a.attrelid = k.conrelid AND a.attnum = u.attnum" +
+                    " LEFT JOIN pg_class r ON r.oid = k.confrelid LEFT JOIN pg_namespace rn ON rn.oid = r.relnamespace" +
+                    " WHERE k.contype IN ('p', 'f', 'u', 'c') AND n.nspname NOT IN ('pg_catalog', 'information_schema')" +
+                    " ORDER BY n.nspname, c.relname, k.conname, u.ord";
+            }
         }
 
         private static void MovePublic<T>(List<T> system, List<T> user) where T : DBBaseObject
