@@ -1,14 +1,15 @@
 #!/usr/bin/env bash
 # Installs what the program and its tests need (Mono, Xvfb, unixODBC with the PostgreSQL, MariaDB
-# and SQLite drivers, MariaDB), starts PostgreSQL and MariaDB on 127.0.0.1 and makes the test
-# databases afresh: user esql (password esql), database esql_test, and the SQLite file
-# tests/data/esql_test.db, each filled from tests/data.
+# and SQLite drivers, MariaDB, CUPS with a PDF printer, xdotool for the tests' keys and clicks),
+# starts PostgreSQL and MariaDB on 127.0.0.1 and CUPS, and makes the test databases afresh: user
+# esql (password esql), database esql_test, and the SQLite file tests/data/esql_test.db, each
+# filled from tests/data.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
 need=""
 for p in mono-complete libgdiplus xvfb xauth unixodbc odbc-postgresql odbc-mariadb libsqliteodbc \
-         mariadb-server postgresql sqlite3; do
+         mariadb-server postgresql sqlite3 cups printer-driver-cups-pdf poppler-utils xdotool; do
     dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then
@@ -56,6 +57,12 @@ GRANT ALL ON esql_other.* TO 'esql'@'127.0.0.1';
 GRANT ALL ON esql_other.* TO 'esql'@'localhost';
 SQL
 mariadb --protocol=tcp -h 127.0.0.1 -u esql -pesql esql_test < tests/data/mariadb.sql
+
+# The printer: CUPS with a PDF queue, the default; printed pages land in ~/PDF.
+pgrep -x cupsd >/dev/null || setsid cupsd </dev/null >/dev/null 2>&1
+for i in $(seq 30); do lpstat -r >/dev/null 2>&1 && break; sleep 1; done
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null
+lpadmin -d PDF
 
 # SQLite
 rm -f tests/data/esql_test.db

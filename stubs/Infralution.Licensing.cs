@@ -82,7 +82,10 @@ namespace Infralution.Licensing
         public int TrialDays { get; set; }
         public int ExtendedTrialDays { get; set; }
 
-        int DaysLeft { get { return Math.Max(0, TrialDays + ExtendedTrialDays - _Monitor.DaysInUse); } }
+        /// <summary>
+        /// A clock set before the first recorded run leaves no days.
+        /// </summary>
+        int DaysLeft { get { return _Monitor.DaysInUse < 0 ? 0 : Math.Max(0, TrialDays + ExtendedTrialDays - _Monitor.DaysInUse); } }
 
         public EvaluationDialogResult ShowDialog()
         {

@@ -87,11 +87,19 @@ namespace QUAVAREL.Tests
             Assert.Equal(new[] { refused }, UI.Answer(DialogResult.OK, () => UI.Field<Button>(cb, "btnCopyClip").PerformClick()).ToArray());
             Assert.Equal("before", Clipboard.GetText());
 
+            // Ctrl+C in the editor: while the refusal is shown, the clipboard already holds the notice.
             SyntaxEditor result = UI.Field<SyntaxEditor>(cb, "seResults");
+            UI.ClickAt(result, 100, 10);
             result.Document.CurrentView.Selection.SelectRange(0, 20);
-            RichTextBox box = result.Controls.OfType<RichTextBox>().Single();
-            MethodInfo keyDown = typeof(SyntaxEditor).GetMethod("Box_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
-            Assert.Equal(new[] { refused }, UI.Answer(DialogResult.OK, () => keyDown.Invoke(result, new object[] { box, new KeyEventArgs(Keys.Control | Keys.C) })).ToArray());
+            string whileShown = null;
+            UI.Drive(() => UI.Keys("ctrl+c"), f =>
+            {
+                if (!UI.IsMessageBox(f)) return false;
+                whileShown = Clipboard.GetText();
+                f.DialogResult = DialogResult.OK;
+                return true;
+            });
+            Assert.Equal("This feature is not available in trial mode.", whileShown);
             Assert.Equal("This feature is not available in trial mode.", Clipboard.GetText());
         }
 

@@ -170,6 +170,58 @@ namespace QUAVAREL.Tests
             }
         }
 
+        /// <summary>
+        /// Runs xdotool, as a user's keys and clicks reach the program, in a message loop of the
+        /// program's kind (Mono's DoEvents hands key messages to their window without the forms'
+        /// key processing: Tab, Enter, shortcuts). The loop ends 300 ms after xdotool does, once no
+        /// modal dialog is open; what reaches Application.ThreadException meanwhile fails the test.
+        /// </summary>
+        public static void XDo(string args)
+        {
+            List<Exception> errors = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler record = (sender, e) => errors.Add(e.Exception);
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+            using (Timer timer = new Timer { Interval = 20 })
+            {
+                DateTime end = DateTime.MaxValue;
+                timer.Tick += delegate
+                {
+                    if (end == DateTime.MaxValue && p.HasExited) end = DateTime.Now.AddMilliseconds(300);
+                    if (DateTime.Now < end || Application.OpenForms.Cast().Any(f => f.Visible && f.Modal)) return;
+                    timer.Stop();
+                    typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("PostQuitMessage", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { 0 });
+                };
+                timer.Start();
+                Application.ThreadException += record;
+                try { Application.Run(new ApplicationContext()); }
+                finally { Application.ThreadException -= record; }
+            }
+            Assert.Empty(errors);
+        }
+
+        /// <summary>A click at the point of the control (button 3: a right click).</summary>
+        public static void ClickAt(Control control, int x, int y, int button = 1)
+        {
+            XDo("mousemove --sync --window " + control.Handle + " " + x + " " + y + " click " + button);
+        }
+
+        /// <summary>A click in the middle of a tool strip or menu item.</summary>
+        public static void ClickItem(ToolStripItem item, int button = 1)
+        {
+            ClickAt(item.Owner, item.Bounds.X + item.Bounds.Width / 2, item.Bounds.Y + item.Bounds.Height / 2, button);
+        }
+
+        /// <summary>Keys by their X names ("Tab", "ctrl+f", "F5"), pressed one after another.</summary>
+        public static void Keys(string keys)
+        {
+            XDo("key --delay 50 " + keys);
+        }
+
+        public static void Type(string text)
+        {
+            XDo("type --delay 30 -- \"" + text.Replace("\"", "\\\"") + "\"");
+        }
+
         static IEnumerable<Form> Cast(this FormCollection forms)
         {
             foreach (Form f in forms) yield return f;

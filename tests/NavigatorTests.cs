@@ -89,8 +89,13 @@ namespace QUAVAREL.Tests
                 Assert.True(root.Nodes["Procedures"].Nodes.ContainsKey("public.add_customer"));
             }
 
-            tree.SelectedNode = customer;
-            UI.Field<ToolStripButton>(nav, "tsbDisconnect").PerformClick();
+            // Disconnect with a child node chosen leaves nothing to reload.
+            TreeNode tables = root.Nodes["Tables"];
+            UI.ClickAt(tree, tables.Bounds.X + 5, tables.Bounds.Y + 5);
+            Assert.Same(tables, tree.SelectedNode);
+            UI.ClickItem(UI.Field<ToolStripButton>(nav, "tsbDisconnect"));
+            Assert.Empty(tree.Nodes);
+            Assert.Equal(new[] { "Please select a connection to be reloaded." }, UI.Answer(DialogResult.OK, () => UI.ClickItem(UI.Field<ToolStripButton>(nav, "tsbReload"))).ToArray());
             Assert.Empty(tree.Nodes);
             root = Connect(cxn);
             tree.SelectedNode = root.Nodes["Tables"];
@@ -143,20 +148,30 @@ namespace QUAVAREL.Tests
             Assert.Equal("UNIQUE", ((DBConstraint)supplier.Nodes["Constraints"].Nodes["uq_supplier_name"].Tag).ConstraintType);
         }
 
-        [Fact]
-        public void ManageConnectionsReloadsTheConnectList()
+        /// <summary>Adds a saved connection in the Connections dialog, then closes it.</summary>
+        static Func<Form, bool> AddConnection(string name)
         {
-            ToolStripDropDownButton connect = UI.Field<ToolStripDropDownButton>(nav, "toolBtnConnect");
-            Assert.Equal(new[] { Saved.PG, Saved.Maria, Saved.SQLite }, connect.DropDownItems.OfType<ToolStripMenuItem>().Take(3).Select(i => i.Text).ToArray());
-            UI.Drive(() => connect.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Manage Connections...").PerformClick(), f =>
+            return f =>
             {
                 if (f.Text != "Connections") return false;
                 DatabaseConnections cxns = UI.Field<DatabaseConnections>(f, "DBConnections");
-                cxns.Connections.Add(new ConnectionItem { ConnectionName = "Added", ConnectionString = EncryptorDecryptor.Encrypt(Saved.Strings[Saved.SQLite]) });
+                cxns.Connections.Add(new ConnectionItem { ConnectionName = name, ConnectionString = EncryptorDecryptor.Encrypt(Saved.Strings[Saved.SQLite]) });
                 CxnSerializer.SaveToFile(CxnSerializer.ConnectionFile, cxns);
                 return UI.Press("Connections", "btnClose")(f);
-            });
+            };
+        }
+
+        [Fact]
+        public void ManageConnectionsAndFileConnectionsReloadTheConnectList()
+        {
+            ToolStripDropDownButton connect = UI.Field<ToolStripDropDownButton>(nav, "toolBtnConnect");
+            Assert.Equal(new[] { Saved.PG, Saved.Maria, Saved.SQLite }, connect.DropDownItems.OfType<ToolStripMenuItem>().Take(3).Select(i => i.Text).ToArray());
+            UI.Drive(() => connect.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Manage Connections...").PerformClick(), AddConnection("Added"));
             Assert.True(connect.DropDownItems.ContainsKey("Added"));
+
+            UI.ClickItem(UI.Field<ToolStripMenuItem>(main, "miFile"));
+            UI.Drive(() => UI.ClickItem(UI.Field<ToolStripMenuItem>(main, "miConnections")), AddConnection("From the menu"));
+            Assert.True(connect.DropDownItems.ContainsKey("From the menu"));
         }
 
         [Fact]

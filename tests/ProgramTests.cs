@@ -58,6 +58,53 @@ namespace QUAVAREL.Tests
         }
 
         [Fact]
+        public void AClockSetBeforeTheFirstRecordedRunLeavesNoTrialDays()
+        {
+            const string key = @"HKEY_CURRENT_USER\Software\Infralution\Evaluation", name = "MyEvaluationPassword";
+            object firstRun = Microsoft.Win32.Registry.GetValue(key, name, null);
+            Microsoft.Win32.Registry.SetValue(key, name, DateTime.Today.AddDays(3).Ticks.ToString());
+            try
+            {
+                string days = null;
+                bool evaluate = true, started = true;
+                UI.Drive(() => started = SetupLicense(), f =>
+                {
+                    if (f.Text != "Evaluation") return false;
+                    days = f.Controls["lblDays"].Text;
+                    evaluate = f.Controls["btnEvaluate"].Enabled;
+                    return UI.Press("Evaluation", "btnExit")(f);
+                });
+                Assert.False(started);
+                Assert.False(evaluate);
+                Assert.StartsWith("Your evaluation period has expired.", days);
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.SetValue(key, name, firstRun ?? DateTime.Today.Ticks.ToString());
+            }
+        }
+
+        [Fact]
+        public void ViewNavigatorDocksAFloatingNavigatorAgain()
+        {
+            Saved.Reset();
+            System.IO.File.Delete(Serializer.ConfigurationFile);
+            QAMainForm main = Start();
+            // Beside the spot where the navigator floats, so the menu stays in reach.
+            main.Location = new Point(400, 100);
+            Navigator nav = UI.Field<Navigator>(main, "_Navigator");
+            Control caption = nav.Pane.Controls.OfType<DockPaneCaptionBase>().Single();
+            UI.XDo("mousemove --sync --window " + caption.Handle + " 40 8 click --repeat 2 --delay 80 1");
+            Assert.Equal(DockState.Float, nav.DockState);
+
+            UI.ClickItem(UI.Field<ToolStripMenuItem>(main, "miView"));
+            UI.ClickItem(UI.Field<ToolStripMenuItem>(main, "miNavigator"));
+            Assert.Equal(DockState.DockLeft, nav.DockState);
+            main.Close();
+            Assert.Equal((byte)1, Serializer.LoadSettings().Navigator.Docked);
+        }
+
+        [Fact]
         public void MainWindowOpensItsWindowsAndKeepsItsSettings()
         {
             Saved.Reset();
@@ -74,6 +121,15 @@ namespace QUAVAREL.Tests
             Assert.True(qa.MainToolStrip.Visible);
             Assert.Same(UI.Field<Panel>(main, "pnlDocumentToolStrip"), qa.MainToolStrip.Parent);
 
+            // A separator typed into its box is stored as the user moves on into the editor.
+            ToolStripTextBox separator = UI.Field<ToolStripTextBox>(qa, "tstbSeparator");
+            Assert.Equal(100, separator.TextBox.Width);
+            UI.ClickAt(separator.TextBox, 50, 5);
+            UI.Keys("End BackSpace BackSpace");
+            UI.Type("GO");
+            UI.ClickAt(UI.Field<ActiproSoftware.SyntaxEditor.SyntaxEditor>(qa, "seQueryEditor"), 100, 10);
+            Assert.Equal("GO", Serializer.LoadSettings().StatementSeparator);
+
             UI.Drive(() => MenuClick(main, "miConnections"), UI.Press("Connections", "btnClose"));
             UI.Drive(() => MenuClick(main, "miExportData"), f => { if (f.Text != "Export Data") return false; f.Close(); return true; });
             MenuClick(main, "miClassGenerator");
@@ -81,10 +137,7 @@ namespace QUAVAREL.Tests
             Assert.True(cb.MainToolStrip.Visible);
             Assert.False(qa.MainToolStrip.Visible);
 
-            // A changed separator, bounds and dock state come back after a restart.
-            ToolStripTextBox separator = UI.Field<ToolStripTextBox>(qa, "tstbSeparator");
-            separator.Text = "GO";
-            typeof(QAWindow).GetMethod("tstbSeparator_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(qa, new object[] { null, null });
+            // The separator, bounds and dock state come back after a restart.
             main.Bounds = new Rectangle(40, 30, 900, 600);
             nav.DockState = DockState.DockRight;
             main.Close();
@@ -116,7 +169,7 @@ namespace QUAVAREL.Tests
                 Documents(main).Select(d => ((Form)d).Text).ToArray());
             DataGridView rows = UI.Field<DataGridView>(Documents(main)[1], "dgvTable");
             Assert.True(UI.WaitFor(() => rows.Rows.Count >= 3));
-            Assert.Equal(4, UI.Field<DataTable>(Documents(main)[3], "_ColTable").Rows.Count);
+            Assert.Equal(5, UI.Field<DataTable>(Documents(main)[3], "_ColTable").Rows.Count);
 
             NavigatorDetails details = main.dockPanel.Contents.OfType<NavigatorDetails>().Single();
             Assert.Equal(DockState.DockRight, details.DockState);

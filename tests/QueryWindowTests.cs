@@ -151,32 +151,128 @@ namespace QUAVAREL.Tests
             Assert.Contains("2  Linus", File.ReadAllText(txt));
         }
 
-        [Fact]
-        public void PrintPagesTextAndGridResults()
+        static RichTextBox EditorBox(QAWindow qa)
         {
-            QAWindow qa = Open(Saved.PG, "SELECT generate_series(1, 400) AS n");
+            return UI.Field<SyntaxEditor>(qa, "seQueryEditor").Controls.OfType<RichTextBox>().Single();
+        }
+
+        /// <summary>Clicks OK in the print dialog that the action opens.</summary>
+        static void PrintingOK(Action action, params Func<Form, bool>[] more)
+        {
+            Func<Form, bool> ok = f =>
+            {
+                if (f.Text != "Print") return false;
+                Button b = UI.All(f).OfType<Button>().First(x => x.Text == "OK");
+                f.BeginInvoke((Action)b.PerformClick);
+                return true;
+            };
+            UI.Drive(action, new[] { ok }.Concat(more).ToArray());
+        }
+
+        /// <summary>The text of the PDF that the PDF printer writes for the next job.</summary>
+        static string PrintedText(Action print)
+        {
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            Directory.CreateDirectory(dir);
+            foreach (string old in Directory.GetFiles(dir)) File.Delete(old);
+            print();
+            Assert.True(UI.WaitFor(() => Directory.GetFiles(dir, "*.pdf").Length == 1, 60));
+            string pdf = Directory.GetFiles(dir, "*.pdf")[0];
+            System.Threading.Thread.Sleep(1000);
+            System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
+        }
+
+        [Fact]
+        public void PrintedResultsHoldEveryRowOnEveryPage()
+        {
+            QAWindow qa = Open(Saved.PG, "SELECT generate_series(1, 150) AS n");
             Run(qa);
             DataGridView grid = Results<DataGridView>(qa).Single();
-            System.Drawing.Printing.PrintDocument doc = new System.Drawing.Printing.PrintDocument();
-            DataGridViewPrinter printer = new DataGridViewPrinter(grid, doc, true, false, "Table", qa.ResultFont, System.Drawing.Color.Black, true);
-            int pages = 1;
-            using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(850, 1100))
-            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(page))
-                while (printer.DrawDataGridView(g)) pages++;
-            Assert.True(pages > 1);
+            string printed = PrintedText(() => PrintingOK(() =>
+            {
+                UI.ClickAt(grid, 60, 30, 3);
+                UI.ClickItem(UI.Field<ToolStripMenuItem>(qa, "miResultsPrint"));
+            }));
+            string[] words = System.Text.RegularExpressions.Regex.Split(printed, @"\D+");
+            Assert.True(Enumerable.Range(1, 150).All(i => words.Contains(i.ToString())), printed);
+            Assert.Contains("Page 3", printed);
 
-            RichTextBoxPrintCtrl text = new RichTextBoxPrintCtrl { Text = string.Join(Environment.NewLine, Enumerable.Range(1, 300).Select(i => "line " + i)) };
-            int next = 0, textPages = 0;
-            using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(850, 1100))
-            using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(page))
-                while (next < text.TextLength)
-                {
-                    int from = next;
-                    next = text.Print(next, text.TextLength, new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(50, 50, 750, 1000), new System.Drawing.Rectangle(0, 0, 850, 1100), doc.DefaultPageSettings));
-                    Assert.True(next > from);
-                    textPages++;
-                }
-            Assert.True(textPages > 1);
+            // Text results from the preview: the document that the preview shows prints again from the
+            // top (Mono's own preview window has no working Print button).
+            UI.Field<ToolStripButton>(qa, "tsbResultsToText").PerformClick();
+            Run(qa);
+            RichTextBoxPrintCtrl text = Results<RichTextBoxPrintCtrl>(qa).Single();
+            PrintingOK(() =>
+            {
+                UI.ClickAt(text, 60, 30, 3);
+                UI.ClickItem(UI.Field<ToolStripMenuItem>(qa, "miTextResultsPrintPreview"));
+            }, f => { if (f.GetType() != typeof(PrintPreviewDialog)) return false; f.Close(); return true; });
+            printed = PrintedText(() => UI.Field<PrintPreviewDialog>(qa, "pPreviewDialog").Document.Print());
+            words = System.Text.RegularExpressions.Regex.Split(printed, @"\D+");
+            Assert.True(Enumerable.Range(1, 150).All(i => words.Contains(i.ToString())), printed);
+        }
+
+        [Fact]
+        public void F5RunsTheActiveWindowsStatements()
+        {
+            QAWindow first = Open(Saved.SQLite, "SELECT 'first' AS w");
+            QAWindow second = Open(Saved.SQLite, "SELECT 'second' AS w");
+            UI.ClickAt(EditorBox(second), 200, 8);
+            UI.Keys("F5");
+            Assert.True(UI.WaitFor(() => Results<DataGridView>(second).Count == 1));
+            Assert.Empty(Results<DataGridView>(first));
+
+            Control tabs = second.Pane.Controls.OfType<WeifenLuo.WinFormsUI.Docking.DockPaneStripBase>().Single();
+            UI.ClickAt(tabs, 20, 10);
+            UI.ClickAt(EditorBox(first), 200, 8);
+            UI.Keys("F5");
+            Assert.True(UI.WaitFor(() => Results<DataGridView>(first).Count == 1));
+            Assert.Equal("first", Results<DataGridView>(first).Single().Rows[0].Cells[0].Value);
+        }
+
+        [Fact]
+        public void KeysReachTheEditorAfterADialog()
+        {
+            QAWindow qa = Open(Saved.SQLite, "SELECT 1");
+            Run(qa);
+            UI.Drive(() =>
+            {
+                UI.ClickAt(Results<DataGridView>(qa).Single(), 60, 30, 3);
+                UI.ClickItem(UI.Field<ToolStripMenuItem>(qa, "miResultsSave"));
+            }, f =>
+            {
+                if (f.Text != "Save As") return false;
+                Button cancel = UI.All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Cancel");
+                f.BeginInvoke((Action)cancel.PerformClick);
+                return true;
+            });
+            UI.ClickAt(EditorBox(qa), 200, 8);
+            UI.Keys("End");
+            UI.Type(" + 1 AS two");
+            UI.Keys("F5");
+            Assert.True(UI.WaitFor(() => Results<DataGridView>(qa).Single().Columns[0].Name == "two"));
+        }
+
+        [Fact]
+        public void CtrlFOpensFindReplaceAndColoursFollowTheText()
+        {
+            QAWindow qa = Open(null, "SELECT 1\n-- note\n");
+            RichTextBox box = EditorBox(qa);
+            UI.ClickAt(box, 200, 8);
+            UI.Keys("ctrl+f");
+            FindReplaceForm find = Application.OpenForms.OfType<FindReplaceForm>().Single();
+            find.Close();
+
+            // Names typed over a comment lose its colour, also where the text ends with a line break.
+            UI.ClickAt(box, 200, 8);
+            box.Select(box.Text.IndexOf("--"), 7);
+            UI.Type("names");
+            UI.WaitFor(() => false, 1);
+            box.Select(box.Text.IndexOf("names"), 5);
+            Assert.Equal(UI.Field<SyntaxEditor>(qa, "seQueryEditor").ForeColor, box.SelectionColor);
         }
 
         [Fact]

@@ -35,19 +35,26 @@ namespace QUAVAREL.Tests
             TableView tv = View(cxn, table);
             DataGridView grid = UI.Field<DataGridView>(tv, "dgvTable");
             BindingSource rows = (BindingSource)grid.DataSource;
-            Assert.Equal(3, rows.Count);
+            // Three rows and the blank row where a new one is typed.
+            Assert.Equal(4, rows.Count);
+            Assert.Equal("of 3", UI.Field<ToolStripLabel>(tv, "tsLblRecords").Text);
             Assert.False(UI.Field<ToolStripLabel>(tv, "tslReadOnly").Visible);
 
-            // An edited row and a new row are written when the current row changes.
+            // An edited row is written when the current row changes.
             rows.Position = 1;
             ((DataRowView)rows.Current)["city"] = "Turku";
             rows.Position = 0;
-            DataRowView added = (DataRowView)rows.AddNew();
-            added["id"] = 20;
-            added["name"] = "Added";
-            added.EndEdit();
-            rows.Position = 1;
-            rows.Position = 0;
+
+            // A new row is typed into the blank row and written once the user leaves it.
+            System.Drawing.Rectangle blank = grid.GetCellDisplayRectangle(0, 3, false);
+            UI.ClickAt(grid, blank.X + 5, blank.Y + 5);
+            UI.Type("20");
+            UI.Keys("Tab");
+            UI.Type("Added");
+            UI.Keys("Return");
+            System.Drawing.Rectangle first = grid.GetCellDisplayRectangle(1, 0, false);
+            UI.ClickAt(grid, first.X + 5, first.Y + 5);
+            Assert.Equal(5, rows.Count);
 
             DatabaseAccess da = new DatabaseAccess(cxn);
             Assert.Equal("Turku", da.ExecuteScalar("SELECT city FROM customer WHERE id = 2"));
@@ -68,7 +75,7 @@ namespace QUAVAREL.Tests
             UI.Field<ToolStripButton>(tv, "tsbRefresh").PerformClick();
             Assert.True(UI.WaitFor(() => !UI.Field<System.ComponentModel.BackgroundWorker>(tv, "bgWorker").IsBusy));
             Application.DoEvents();
-            Assert.Equal(3, ((BindingSource)grid.DataSource).Count);
+            Assert.Equal(4, ((BindingSource)grid.DataSource).Count);
         }
 
         [Fact]
@@ -84,15 +91,26 @@ namespace QUAVAREL.Tests
         }
 
         /// <summary>
-        /// Columns put into the builder's table and the grid bound to it again, as the builder
-        /// loads an existing table (Mono's grid does not take rows typed into its new-row line).
+        /// Types columns into the builder's blank last row, as a user does: name, Tab, type, Tab,
+        /// and a space that ticks Nullable; Tab goes on to the next blank row.
         /// </summary>
-        static void AddColumns(DataGridView grid, DataTable cols, params object[][] rows)
+        static void TypeColumns(DataGridView grid, params string[] columns)
         {
-            grid.DataSource = null;
-            foreach (object[] row in rows) cols.Rows.Add(row);
-            grid.DataSource = cols;
-            Application.DoEvents();
+            System.Drawing.Rectangle blank = grid.GetCellDisplayRectangle(0, grid.Rows.Count - 1, false);
+            UI.ClickAt(grid, blank.X + 5, blank.Y + 5);
+            foreach (string column in columns)
+            {
+                string[] parts = column.Split(' ');
+                UI.Type(parts[0]);
+                UI.Keys("Tab");
+                UI.Type(parts[1]);
+                UI.Keys(parts.Length > 2 ? "Tab space Tab" : "Tab Tab");
+            }
+        }
+
+        static string Names(DataTable cols)
+        {
+            return string.Join("|", cols.Rows.Cast<DataRow>().Select(r => r["Name"]));
         }
 
         [Fact]
@@ -103,7 +121,8 @@ namespace QUAVAREL.Tests
             Assert.Contains(UI.Field<ListBox>(tb, "lbTypes").Items.Cast<object>(), t => Convert.ToString(t).StartsWith("varchar("));
             UI.Field<TextBox>(tb, "tbTableName").Text = "public.built";
             DataTable cols = UI.Field<DataTable>(tb, "_ColTable");
-            AddColumns(UI.Field<DataGridView>(tb, "dgvTable"), cols, new object[] { "id", "integer", false }, new object[] { "label", "varchar(20)", true });
+            TypeColumns(UI.Field<DataGridView>(tb, "dgvTable"), "id integer", "label varchar(20) null");
+            Assert.Equal("id|label|", Names(cols));
 
             UI.Click(tb, "btnViewSQL");
             SyntaxEditor editor = UI.Field<SyntaxEditor>(ProgramTests.Documents(main).Last(), "seQueryEditor");
@@ -143,7 +162,7 @@ namespace QUAVAREL.Tests
             DataGridView grid = UI.Field<DataGridView>(tb, "dgvTable");
             DataTable cols = UI.Field<DataTable>(tb, "_ColTable");
             Func<string, DataRow> col = name => cols.Rows.Cast<DataRow>().Single(r => Convert.ToString(r["Name"]) == name);
-            Assert.Equal("id|a|b|c", string.Join("|", cols.Rows.Cast<DataRow>().Select(r => r["Name"])));
+            Assert.Equal("id|a|b|c|", Names(cols));
 
             // Sorted by name descending (id, c, b, a), the grid's rows no longer stand at their
             // table index.
@@ -152,12 +171,13 @@ namespace QUAVAREL.Tests
             Func<string, DataGridViewCell> cell = name => grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["colColumn"].Value) == name).Cells[0];
             grid.CurrentCell = cell("c");
             UI.Field<ToolStripMenuItem>(tb, "deleteColumnToolStripMenuItem").PerformClick();
-            Assert.Equal("id|a|b", string.Join("|", cols.Rows.Cast<DataRow>().Select(r => r["Name"])));
+            Assert.Equal("id|a|b|", Names(cols));
             grid.CurrentCell = null;
             col("a")["Name"] = "alpha";
             col("alpha")["DataType"] = "varchar(30)";
             col("b")["IsNullable"] = true;
-            AddColumns(grid, cols, new object[] { "added", "date", true });
+            cols.DefaultView.Sort = "";
+            TypeColumns(grid, "added date null");
             Assert.Equal(new[] { "Table Created/Altered. public.edited" }, UI.Answer(DialogResult.OK, () => UI.Click(tb, "btnSave")).ToArray());
             Assert.Equal("id:integer:NO|alpha:character varying:YES|b:integer:YES|added:date:YES", string.Join("|",
                 da.GetDatatable("SELECT column_name, data_type, is_nullable FROM information_schema.columns WHERE table_name = 'edited' ORDER BY ordinal_position")

@@ -765,15 +765,16 @@ namespace QUAVAREL.EssentialSQL
         #endregion
 
         /// <summary>
-        /// In trial mode, anything the editor puts on the clipboard is overwritten with a notice.
+        /// In trial mode, anything the editor puts on the clipboard is overwritten with a notice
+        /// before the refusal is shown, so the copied code is never left there for other programs.
         /// </summary>
         private void seResults_ClipboardChanged(object sender, ActiproSoftware.SyntaxEditor.ClipboardChangedEventArgs e)
         {
             //RUN THROUGH LICENSING CHECK...
             if (Utils.QUAVARELUtils._license == null)
             {
-                MessageBox.Show("This feature (copy) is not available in trial mode.", "Unlicensed Version", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 Clipboard.SetText("This feature is not available in trial mode.");
+                MessageBox.Show("This feature (copy) is not available in trial mode.", "Unlicensed Version", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 

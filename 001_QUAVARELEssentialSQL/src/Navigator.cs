@@ -55,7 +55,7 @@ namespace QUAVAREL.EssentialSQL
                 components.Dispose();
             base.Dispose(disposing);
         }
-        private void LoadConnections()
+        public void LoadConnections()
         {
             // Each menu item is named after its connection. That name is passed to the worker,
             // becomes the root node's Name, and is how a connection is later found again.
@@ -806,6 +806,8 @@ namespace QUAVAREL.EssentialSQL
                 TreeNode TNFinal = TN;
                 while (TNFinal.Parent != null) TNFinal = TNFinal.Parent;
                 tvObjects.Nodes.Remove(TNFinal);
+                // Mono keeps a removed node selected, and Reload would climb from it.
+                tvObjects.SelectedNode = null;
             }
             catch (Exception)
             { }

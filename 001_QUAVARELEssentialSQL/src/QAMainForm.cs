@@ -12,7 +12,7 @@ namespace QUAVAREL.EssentialSQL
     /// The main window: hosts the navigator and the documents, keeps the settings, and shows the
     /// active document's tool strip.
     /// </summary>
-    public class QAMainForm : Form
+    public class QAMainForm : Form, IMessageFilter
     {
         public DockPanel dockPanel;
         private ESQLSettings _Settings;
@@ -21,6 +21,10 @@ namespace QUAVAREL.EssentialSQL
         /// Query windows, table views and table builders share one numbering.
         /// </summary>
         private int _WindowCount = 0;
+        /// <summary>
+        /// The active document's own hidden menu while it is merged into the main menu.
+        /// </summary>
+        private MenuStrip _MergedMenu;
 
         public QAMainForm()
         {
@@ -32,6 +36,21 @@ namespace QUAVAREL.EssentialSQL
                 this.Bounds = new Rectangle(_Settings.LocationLeft.Value, _Settings.LocationTop.Value, _Settings.Width.Value, _Settings.Height.Value);
             }
             dockPanel.ActiveDocumentChanged += new EventHandler(ShowDocumentToolStrip);
+            Application.AddMessageFilter(this);
+        }
+
+        /// <summary>
+        /// Mono leaves no control focused once a modal dialog closes, and it gives a clicked control
+        /// the focus only while the focus is already inside the window; so a click into the main
+        /// window brings the focus back into it first.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            const int WM_LBUTTONDOWN = 0x201;
+            Control target = m.Msg == WM_LBUTTONDOWN ? Control.FromHandle(m.HWnd) : null;
+            if (target != null && target.TopLevelControl == this && !ContainsFocus)
+                Focus();
+            return false;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -64,7 +83,13 @@ namespace QUAVAREL.EssentialSQL
                 _Navigator.Show(dockPanel, state);
             }
             else
+            {
+                // Mono never delivers the double-click on a float window's caption, so a floating
+                // navigator docks again here: where it was docked before, else where the settings dock it.
+                if (_Navigator.IsFloat)
+                    _Navigator.DockState = _Navigator.PanelPane != null ? _Navigator.PanelPane.DockState : _Settings.Navigator.DockLocation;
                 _Navigator.Show(dockPanel);
+            }
         }
 
         public void OpenNewWindow()
@@ -128,6 +153,10 @@ namespace QUAVAREL.EssentialSQL
         /// </summary>
         private void ShowDocument(DockContent doc, ToolStrip strip)
         {
+            // Mono takes the shortcuts of every menu in the main window, whichever document is
+            // active, so a document's own hidden menu is kept out of its controls until it is merged.
+            if (doc.MainMenuStrip != null)
+                doc.Controls.Remove(doc.MainMenuStrip);
             if (strip != null)
             {
                 doc.Tag = strip;
@@ -155,6 +184,19 @@ namespace QUAVAREL.EssentialSQL
             if (doc == null && dockPanel.ActiveDocumentPane != null)
                 doc = dockPanel.ActiveDocumentPane.ActiveContent as DockContent;
             ToolStrip strip = doc == null || doc.IsDisposed ? null : doc.Tag as ToolStrip;
+            // The document's hidden menu (the query window's Execute > Run SQL, F5) is merged into
+            // the main menu, so its shortcuts act on the active document only.
+            if (_MergedMenu != null)
+            {
+                ToolStripManager.RevertMerge(menuMain, _MergedMenu);
+                _MergedMenu.Parent.Controls.Remove(_MergedMenu);
+            }
+            _MergedMenu = strip == null ? null : doc.MainMenuStrip;
+            if (_MergedMenu != null)
+            {
+                doc.Controls.Add(_MergedMenu);
+                ToolStripManager.Merge(_MergedMenu, menuMain);
+            }
             foreach (Control ctl in pnlDocumentToolStrip.Controls)
                 if (ctl != strip) ctl.Visible = false;
             pnlDocumentToolStrip.Visible = strip != null;
@@ -185,6 +227,9 @@ namespace QUAVAREL.EssentialSQL
         {
             using (ConnectionsForm frm = new ConnectionsForm())
                 frm.ShowDialog(this);
+            // The navigator's Connect list follows the saved connections, as after its own Manage Connections.
+            if (_Navigator != null && !_Navigator.IsDisposed)
+                _Navigator.LoadConnections();
         }
 
         private void miClassGenerator_Click(object sender, EventArgs e)
@@ -219,6 +264,7 @@ namespace QUAVAREL.EssentialSQL
         {
             base.OnFormClosing(e);
             if (e.Cancel) return;
+            Application.RemoveMessageFilter(this);
             Rectangle bounds = this.WindowState == FormWindowState.Normal ? this.Bounds : this.RestoreBounds;
             _Settings.LocationLeft = bounds.Left;
             _Settings.LocationTop = bounds.Top;

@@ -54,6 +54,9 @@ namespace QUAVAREL.EssentialSQL
             bgwExecute.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgwExecute_RunWorkerCompleted);
 
             tsChildWindow.Visible = false;
+            // Mono sizes the separator box to its text box, which it makes 1 pixel wide; the text
+            // box keeps the box's designed width.
+            tstbSeparator.TextBox.MinimumSize = new Size(100, 0);
             tstbSeparator.Text = _Settings.StatementSeparator;
             // Called directly to sync the separator box's enabled state with the button's initial
             // checked state.
@@ -971,6 +974,8 @@ namespace QUAVAREL.EssentialSQL
             checkPrint = 0;
             PrintDocument docToPrint = new PrintDocument(); 
             docToPrint.PrintPage += new PrintPageEventHandler(this.DocumentToPrint_PrintPage); 
+            // The preview prints the document once; printing it from the preview starts at the top again.
+            docToPrint.BeginPrint += delegate { checkPrint = 0; };
             printDialog.Document = docToPrint;
             if (printDialog.ShowDialog() == DialogResult.OK)
             {
@@ -1333,6 +1338,20 @@ namespace QUAVAREL.EssentialSQL
             FindReplaceForm frm = new FindReplaceForm(this, seQueryEditor, new FindReplaceOptions());
             frm.Show();
         }
+
+        /// <summary>
+        /// Mono does not take the shortcuts of a context menu's items, so the editor menu's
+        /// Find/Replace (Ctrl+F) is handled here while the editor has the focus.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == miQueryFind.ShortcutKeys && seQueryEditor.ContainsFocus)
+            {
+                miQueryFind.PerformClick();
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
         #endregion
 
 
@@ -1343,7 +1362,8 @@ namespace QUAVAREL.EssentialSQL
         #region Separator
         /// <summary>
         /// Raises SeparatorChanged only when the trimmed text differs from the saved setting. This
-        /// window does not store the value itself.
+        /// window does not store the value itself. Raised as the text changes too: Mono does not
+        /// raise Leave when the focus moves from the box into a docked window or the menu.
         /// </summary>
         private void tstbSeparator_Leave(object sender, EventArgs e)
         {
@@ -1767,6 +1787,7 @@ namespace QUAVAREL.EssentialSQL
             this.tstbSeparator.Size = new System.Drawing.Size(100, 25);
             this.tstbSeparator.ToolTipText = "Multiple statement separator";
             this.tstbSeparator.Leave += new System.EventHandler(this.tstbSeparator_Leave);
+            this.tstbSeparator.TextChanged += new System.EventHandler(this.tstbSeparator_Leave);
             // 
             // saveFileDialog
             // 
@@ -1904,6 +1925,7 @@ namespace QUAVAREL.EssentialSQL
             this.Controls.Add(this.tsChildWindow);
             this.Controls.Add(this.statusStrip1);
             this.Controls.Add(this.menuStrip1);
+            this.MainMenuStrip = this.menuStrip1;
             this.DoubleBuffered = true;
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -57,6 +57,7 @@ namespace QUAVAREL.EssentialSQL
             // 
             // dgvTable
             // 
+            this.dgvTable.AllowUserToAddRows = false;
             this.dgvTable.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvTable.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.colColumn,

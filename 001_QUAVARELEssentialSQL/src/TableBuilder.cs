@@ -81,6 +81,7 @@ namespace QUAVAREL.EssentialSQL
 
             if (FullTableName != null)
                 LoadExistingTable();
+            _ColTable.Rows.Add(_ColTable.NewRow());
 
             SetEnables();
         }
@@ -136,6 +137,13 @@ namespace QUAVAREL.EssentialSQL
             _ColTable.Columns.Add(dc);
             dc = new DataColumn("OrigIsNullable", typeof(Boolean));
             _ColTable.Columns.Add(dc);
+            // The grid's own new-row line is off (Mono's bound grid breaks it); a blank row at the
+            // end stands in for it, and a new one follows as soon as the last row gets a value.
+            _ColTable.ColumnChanged += delegate(object sender, DataColumnChangeEventArgs e)
+            {
+                if (e.Row == _ColTable.Rows[_ColTable.Rows.Count - 1] && Convert.ToString(e.ProposedValue) != "")
+                    _ColTable.Rows.Add(_ColTable.NewRow());
+            };
 
             dgvTable.DataSource = _ColTable;
         }
@@ -298,7 +306,7 @@ namespace QUAVAREL.EssentialSQL
                     return;
                 }
 
-                if (_ColTable.Rows.Count == 0)
+                if (_ColTable.Select("Name <> ''").Length == 0)
                 {
                     MessageBox.Show("Please specify at least one column.", "Invalid Entry", MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
@@ -388,7 +396,8 @@ namespace QUAVAREL.EssentialSQL
 
                 foreach (DataGridViewRow dr in dgvTable.Rows)
                 {
-                    if (dr.IsNewRow)
+                    // A row without a name, such as the blank row at the end, is no column.
+                    if (dr.IsNewRow || Convert.ToString(dr.Cells["colColumn"].Value) == "")
                         continue;
                         
                         
@@ -450,6 +459,9 @@ namespace QUAVAREL.EssentialSQL
                 object isNullable, isOrigNullable;
                 foreach (DataRow dr in _ColTable.Rows)
                 {
+                    // A row without a name, such as the blank row at the end, is no column.
+                    if (Convert.ToString(dr["Name"]) == "")
+                        continue;
                     // No original name means the row was added in this session.
                     if (dr["OrigName"] == DBNull.Value)
                     {

@@ -48,6 +48,7 @@ namespace QUAVAREL.EssentialSQL
             // 
             // dgvTable
             // 
+            this.dgvTable.AllowUserToAddRows = false;
             this.dgvTable.AllowUserToOrderColumns = true;
             this.dgvTable.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;

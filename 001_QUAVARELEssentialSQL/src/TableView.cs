@@ -47,6 +47,12 @@ namespace QUAVAREL.EssentialSQL
         /// IDataAdapter used to run query
         /// </summary>
         IDataAdapter IDA;
+        /// <summary>
+        /// The blank row at the end of an editable table, where the user types a new row: Mono's
+        /// grid breaks its own new-row line when bound (it ends the new row as soon as one cell is
+        /// committed), so that line is off and this row stands in for it.
+        /// </summary>
+        DataRow NewRow;
         #endregion
 
         /// <summary>
@@ -483,6 +489,12 @@ namespace QUAVAREL.EssentialSQL
                     IDA.Fill(DS);
                     dt = DS.Tables[0];
                 }
+                if (!ReadOnly)
+                {
+                    // The blank row holds no key yet, so the table's own constraints are left to the database.
+                    DS.EnforceConstraints = false;
+                    AddNewRow(dt);
+                }
                 BindingSource bSource = new BindingSource();
                 bSource.DataSource = dt;
                 // Every change of current row pushes all pending edits with IDA.Update, so an
@@ -502,6 +514,15 @@ namespace QUAVAREL.EssentialSQL
             }
         }
         /// <summary>
+        /// A blank row at the end of the table; it stays unchanged, so Update leaves it out.
+        /// </summary>
+        private void AddNewRow(DataTable dt)
+        {
+            NewRow = dt.NewRow();
+            dt.Rows.Add(NewRow);
+            NewRow.AcceptChanges();
+        }
+        /// <summary>
         /// Commit each change as it happens
         /// </summary>
         /// <param name="sender"></param>
@@ -510,6 +531,14 @@ namespace QUAVAREL.EssentialSQL
         {
             try
             {
+                // The blank row that the user typed into becomes a new row, and a new blank row
+                // follows it.
+                if (NewRow != null && NewRow.RowState == DataRowState.Modified)
+                {
+                    NewRow.AcceptChanges();
+                    NewRow.SetAdded();
+                    AddNewRow(NewRow.Table);
+                }
                 // A failed update is discarded here. Because AcceptChanges only runs after a
                 // successful write, the row keeps its changed state in DS.
                 IDA.Update(DS);
@@ -615,8 +644,8 @@ namespace QUAVAREL.EssentialSQL
         {
             // Row indexes are zero-based but shown one-based, so index 0 appears as "1".
             tstbRecord.Text = (e.RowIndex + 1).ToString();
-            // The new-row line at the bottom of the grid, where there is one, is not a record.
-            tsLblRecords.Text = "of " + (dgvTable.RowCount - (dgvTable.AllowUserToAddRows ? 1 : 0)).ToString();
+            // The blank row at the bottom of an editable table is not a record.
+            tsLblRecords.Text = "of " + (dgvTable.RowCount - (ReadOnly ? 0 : 1)).ToString();
         }
 
         private void tstbRecord_KeyUp(object sender, KeyEventArgs e)

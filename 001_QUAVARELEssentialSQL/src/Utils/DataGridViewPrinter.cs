@@ -12,6 +12,7 @@ namespace QUAVAREL.EssentialSQL.Utils
     public class DataGridViewPrinter
     {
         private DataGridView _Grid;
+        private PrintDocument _Document;
         private bool _CenterOnPage;
         private bool _WithTitle;
         private string _Title;
@@ -28,6 +29,7 @@ namespace QUAVAREL.EssentialSQL.Utils
             string title, Font font, Color color, bool withPaging)
         {
             _Grid = grid;
+            _Document = document;
             _CenterOnPage = centerOnPage;
             _WithTitle = withTitle;
             _Title = title;
@@ -42,9 +44,14 @@ namespace QUAVAREL.EssentialSQL.Utils
         /// </summary>
         public bool DrawDataGridView(Graphics g)
         {
-            // The page is the graphics' printable area, so no printer setting has to be read (Mono
-            // cannot read them where no printer is installed).
-            RectangleF area = g.VisibleClipBounds;
+            // The page is the document's page within its margins (hundredths of an inch), drawn in
+            // points: on Mono's printer graphics the visible clip bounds are near zero, and text
+            // is placed in points whatever the page unit.
+            g.PageUnit = GraphicsUnit.Point;
+            Rectangle page = _Document.DefaultPageSettings.Bounds;
+            Margins margins = _Document.DefaultPageSettings.Margins;
+            RectangleF area = new RectangleF(margins.Left * 0.72f, margins.Top * 0.72f,
+                (page.Width - margins.Left - margins.Right) * 0.72f, (page.Height - margins.Top - margins.Bottom) * 0.72f);
             List<DataGridViewColumn> columns = new List<DataGridViewColumn>();
             float gridWidth = 0;
             foreach (DataGridViewColumn col in _Grid.Columns)
@@ -62,7 +69,8 @@ namespace QUAVAREL.EssentialSQL.Utils
             using (Brush brush = new SolidBrush(_Color))
             using (Pen pen = new Pen(Color.Gray))
             using (Font bold = new Font(_Font, FontStyle.Bold))
-            using (StringFormat format = new StringFormat { Trimming = StringTrimming.EllipsisCharacter, FormatFlags = StringFormatFlags.NoWrap, LineAlignment = StringAlignment.Center })
+            // NoClip: Mono's printer graphics draw no text into a layout rectangle otherwise.
+            using (StringFormat format = new StringFormat { Trimming = StringTrimming.EllipsisCharacter, FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.NoClip, LineAlignment = StringAlignment.Center })
             {
                 if (_WithTitle)
                 {
