@@ -121,8 +121,9 @@ namespace QUAVAREL.Tests
             return f =>
             {
                 if (f.Text != title) return false;
-                // Posted, so a dialog that the click opens runs outside the timer's tick.
-                Button b = (Button)f.Controls.Find(button, true)[0];
+                // Posted, so a dialog that the click opens runs outside the timer's tick. A button
+                // is found by its name, or by its text in a dialog of Mono's own.
+                Button b = All(f).OfType<Button>().First(x => x.Name == button || x.Text.Replace("&", "") == button);
                 f.BeginInvoke((Action)b.PerformClick);
                 return true;
             };
@@ -155,9 +156,7 @@ namespace QUAVAREL.Tests
                 if (f.Text != "Save As") return false;
                 ComboBox name = All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                 name.Text = path;
-                Button save = All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save");
-                f.BeginInvoke((Action)save.PerformClick);
-                return true;
+                return Press("Save As", "Save")(f);
             };
         }
 

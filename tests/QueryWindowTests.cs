@@ -156,19 +156,6 @@ namespace QUAVAREL.Tests
             return UI.Field<SyntaxEditor>(qa, "seQueryEditor").Controls.OfType<RichTextBox>().Single();
         }
 
-        /// <summary>Clicks OK in the print dialog that the action opens.</summary>
-        static void PrintingOK(Action action, params Func<Form, bool>[] more)
-        {
-            Func<Form, bool> ok = f =>
-            {
-                if (f.Text != "Print") return false;
-                Button b = UI.All(f).OfType<Button>().First(x => x.Text == "OK");
-                f.BeginInvoke((Action)b.PerformClick);
-                return true;
-            };
-            UI.Drive(action, new[] { ok }.Concat(more).ToArray());
-        }
-
         /// <summary>The text of the PDF that the PDF printer writes for the next job.</summary>
         static string PrintedText(Action print)
         {
@@ -191,11 +178,11 @@ namespace QUAVAREL.Tests
             QAWindow qa = Open(Saved.PG, "SELECT generate_series(1, 150) AS n");
             Run(qa);
             DataGridView grid = Results<DataGridView>(qa).Single();
-            string printed = PrintedText(() => PrintingOK(() =>
+            string printed = PrintedText(() => UI.Drive(() =>
             {
                 UI.ClickAt(grid, 60, 30, 3);
                 UI.ClickItem(UI.Field<ToolStripMenuItem>(qa, "miResultsPrint"));
-            }));
+            }, UI.Press("Print", "OK")));
             string[] words = System.Text.RegularExpressions.Regex.Split(printed, @"\D+");
             Assert.True(Enumerable.Range(1, 150).All(i => words.Contains(i.ToString())), printed);
             Assert.Contains("Page 3", printed);
@@ -205,11 +192,11 @@ namespace QUAVAREL.Tests
             UI.Field<ToolStripButton>(qa, "tsbResultsToText").PerformClick();
             Run(qa);
             RichTextBoxPrintCtrl text = Results<RichTextBoxPrintCtrl>(qa).Single();
-            PrintingOK(() =>
+            UI.Drive(() =>
             {
                 UI.ClickAt(text, 60, 30, 3);
                 UI.ClickItem(UI.Field<ToolStripMenuItem>(qa, "miTextResultsPrintPreview"));
-            }, f => { if (f.GetType() != typeof(PrintPreviewDialog)) return false; f.Close(); return true; });
+            }, UI.Press("Print", "OK"), f => { if (f.GetType() != typeof(PrintPreviewDialog)) return false; f.Close(); return true; });
             printed = PrintedText(() => UI.Field<PrintPreviewDialog>(qa, "pPreviewDialog").Document.Print());
             words = System.Text.RegularExpressions.Regex.Split(printed, @"\D+");
             Assert.True(Enumerable.Range(1, 150).All(i => words.Contains(i.ToString())), printed);
@@ -242,13 +229,7 @@ namespace QUAVAREL.Tests
             {
                 UI.ClickAt(Results<DataGridView>(qa).Single(), 60, 30, 3);
                 UI.ClickItem(UI.Field<ToolStripMenuItem>(qa, "miResultsSave"));
-            }, f =>
-            {
-                if (f.Text != "Save As") return false;
-                Button cancel = UI.All(f).OfType<Button>().First(b => b.Text.Replace("&", "") == "Cancel");
-                f.BeginInvoke((Action)cancel.PerformClick);
-                return true;
-            });
+            }, UI.Press("Save As", "Cancel"));
             UI.ClickAt(EditorBox(qa), 200, 8);
             UI.Keys("End");
             UI.Type(" + 1 AS two");

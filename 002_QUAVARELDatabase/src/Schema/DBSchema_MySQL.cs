@@ -99,8 +99,8 @@ namespace QUAVAREL.Database.Schema
         #region Class Generator
         /// <summary>
         /// The connected database's tables and views; the base list holds every database's,
-        /// unqualified. Their schema stays empty: MySQL's driver takes no schema in its column
-        /// restrictions.
+        /// unqualified, and is called for the column restrictions that it sets up. Their schema
+        /// stays empty: MySQL's driver takes no schema in its column restrictions.
         /// </summary>
         public override List<ClassGenObject> GetClassGenObjectList()
         {
