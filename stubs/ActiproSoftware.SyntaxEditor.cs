@@ -260,7 +260,8 @@ namespace ActiproSoftware.SyntaxEditor
             int start = _Box.SelectionStart, length = _Box.SelectionLength;
             try
             {
-                _Box.SelectAll();
+                // Not SelectAll: on text that ends in a line break Mono selects one past the end and draws no new colour.
+                _Box.Select(0, _Box.TextLength);
                 _Box.SelectionColor = ForeColor;
                 string text = _Box.Text;
                 foreach (KeyValuePair<Regex, Color> style in _Styles)

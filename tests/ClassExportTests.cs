@@ -65,6 +65,28 @@ namespace QUAVAREL.Tests
         }
 
         [Fact]
+        public void ColumnTypesFollowAChangeOfConnection()
+        {
+            ClassBuilder cb = Generator(Saved.PG, "public.customer");
+            Button generate = UI.Field<Button>(cb, "btnGenerateClass");
+            UI.ClickAt(generate, 10, 10);
+            Assert.Contains("public DateTime? created", UI.Field<SyntaxEditor>(cb, "seResults").Text);
+
+            // MariaDB chosen in the same window, below PostgreSQL in the list.
+            ToolStripComboBox connection = UI.Field<ToolStripComboBox>(cb, "tscbConnection");
+            UI.ClickItem(connection);
+            UI.Keys("Down Return");
+            Assert.Equal(Saved.Maria, connection.SelectedItem);
+            ListView tables = UI.Field<ListView>(cb, "lvTables");
+            System.Drawing.Rectangle supplier = tables.Items.Cast<ListViewItem>().Single(i => i.Text == "supplier").Bounds;
+            UI.ClickAt(tables, supplier.X + 30, supplier.Y + supplier.Height / 2);
+            UI.ClickAt(generate, 10, 10);
+            string code = UI.Field<SyntaxEditor>(cb, "seResults").Text;
+            Assert.Contains("public String name", code);
+            Assert.DoesNotContain("Object", code);
+        }
+
+        [Fact]
         public void MariaDbListsHoldTheConnectedDatabasesTablesOnly()
         {
             string[] tables = { "audit_log", "customer", "customer_city", "note", "part", "supplier" };

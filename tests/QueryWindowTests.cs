@@ -240,20 +240,35 @@ namespace QUAVAREL.Tests
         [Fact]
         public void CtrlFOpensFindReplaceAndColoursFollowTheText()
         {
-            QAWindow qa = Open(null, "SELECT 1\n-- note\n");
+            QAWindow qa = Open(null, null);
             RichTextBox box = EditorBox(qa);
             UI.ClickAt(box, 200, 8);
             UI.Keys("ctrl+f");
             FindReplaceForm find = Application.OpenForms.OfType<FindReplaceForm>().Single();
             find.Close();
 
-            // Names typed over a comment lose its colour, also where the text ends with a line break.
+            // Names typed over a comment lose its colour on screen, also where the text ends with a line break.
             UI.ClickAt(box, 200, 8);
-            box.Select(box.Text.IndexOf("--"), 7);
-            UI.Type("names");
+            UI.Type("-- old comment");
+            UI.Keys("ctrl+a");
+            // Key by key, so the line break follows before the colours are redone.
+            UI.Keys("S E L E C T space n a m e space F R O M space f r u i t Return");
             UI.WaitFor(() => false, 1);
-            box.Select(box.Text.IndexOf("names"), 5);
-            Assert.Equal(UI.Field<SyntaxEditor>(qa, "seQueryEditor").ForeColor, box.SelectionColor);
+            using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(box.Width, box.Height))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
+                    g.CopyFromScreen(box.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, box.Size);
+                int green = 0, blue = 0;
+                for (int x = 0; x < shot.Width; x++)
+                    for (int y = 0; y < shot.Height; y++)
+                    {
+                        System.Drawing.Color c = shot.GetPixel(x, y);
+                        if (c.G > c.R + 40 && c.G > c.B + 40) green++;
+                        if (c.B > c.R + 40 && c.B > c.G + 40) blue++;
+                    }
+                Assert.True(blue > 0);
+                Assert.Equal(0, green);
+            }
         }
 
         [Fact]

@@ -85,6 +85,7 @@ namespace QUAVAREL.EssentialSQL
                 // The connection is rebuilt from the selected name each time the selection
                 // changes. Failures are shown in a message box.
                 DBAxs = new DatabaseAccess(Convert.ToString(tscbConnection.SelectedItem));
+                DTDataTypes = null;     //THE CACHED TYPES BELONG TO THE PREVIOUS CONNECTION...
                 LoadTables();
             }
             catch (Exception ex)
