@@ -137,6 +137,33 @@ namespace QUAVAREL.Tests
         }
 
         [Theory]
+        [InlineData(Saved.PG, "int4|varchar(20)|")]
+        [InlineData(Saved.Maria, "int(11)|varchar(20)|")]
+        public void NewTableSavedUnderItsBareNameReloadsWithItsDeclaredTypes(string cxn, string types)
+        {
+            DatabaseAccess da = new DatabaseAccess(cxn);
+            da.ExecuteNonQuery("DROP TABLE IF EXISTS typed_t");
+            main.OpenTableBuilder(cxn, null);
+            TableBuilder tb = (TableBuilder)ProgramTests.Documents(main).Last();
+            UI.ClickAt(UI.Field<TextBox>(tb, "tbTableName"), 5, 5);
+            UI.Type("typed_t");
+            DataGridView grid = UI.Field<DataGridView>(tb, "dgvTable");
+            TypeColumns(grid, "id integer", "label varchar(20) null");
+            Assert.Equal(new[] { "Table Created/Altered. typed_t" }, UI.Answer(DialogResult.OK, () => UI.Click(tb, "btnSave")).ToArray());
+            DataTable cols = UI.Field<DataTable>(tb, "_ColTable");
+            Assert.Equal(types, string.Join("|", cols.Rows.Cast<DataRow>().Select(r => r["DataType"])));
+
+            // Only id's nullability changes: the next save keeps both declared types.
+            System.Drawing.Rectangle nullable = grid.GetCellDisplayRectangle(2, 0, false);
+            UI.ClickAt(grid, nullable.X + nullable.Width / 2, nullable.Y + nullable.Height / 2);
+            UI.Keys("Tab");
+            Assert.Equal(new[] { "Table Created/Altered. typed_t" }, UI.Answer(DialogResult.OK, () => UI.Click(tb, "btnSave")).ToArray());
+            Assert.Equal("id:YES:|label:YES:20", string.Join("|", da.GetDatatable("SELECT column_name, is_nullable, character_maximum_length FROM information_schema.columns" +
+                " WHERE table_name = 'typed_t' ORDER BY ordinal_position").Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1] + ":" + r[2])));
+            da.ExecuteNonQuery("DROP TABLE typed_t");
+        }
+
+        [Theory]
         [InlineData(Saved.PG, "public.supplier")]
         [InlineData(Saved.Maria, "esql_test.supplier")]
         public void EditTableKeepsTheDeclaredTypeOfAColumnWhoseNullabilityChanges(string cxn, string table)

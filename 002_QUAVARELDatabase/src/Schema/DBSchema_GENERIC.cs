@@ -92,6 +92,11 @@ namespace QUAVAREL.Database.Schema
                 table = new DBTable();
                 table.Schema = schema;
                 table.Name = tablename;
+                // A name given without its schema (a table the builder has just created) takes the
+                // schema that the catalog's declared types list it under.
+                if (string.IsNullOrEmpty(schema) && TypesQuery != null)
+                    foreach (DataRow dr in Select(TypesQuery).Rows)
+                        if (Convert.ToString(dr[1]) == tablename) { table.Schema = Convert.ToString(dr[0]); break; }
                 // CacheTables re-reads every collection on each call; nothing here skips it when
                 // the data is already cached.
                 CacheTables();
