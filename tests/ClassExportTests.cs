@@ -169,9 +169,9 @@ namespace QUAVAREL.Tests
             Assert.Equal(new[] { 2, 6 }, Enumerable.Range(0, lines.Length).Where(i => lines[i] == ";;").ToArray());
             Assert.Equal(new[]
             {
-                "INSERT INTO public.customer(id,name) VALUES(1,'Ada');", "INSERT INTO public.customer(id,name) VALUES(2,'Linus');",
-                "INSERT INTO public.customer(id,name) VALUES(3,'Grace');",
-                "INSERT INTO public.customer_city(name,city) VALUES('Ada','London');", "INSERT INTO public.customer_city(name,city) VALUES('Linus','Helsinki');",
+                "INSERT INTO \"public\".\"customer\"(\"id\",\"name\") VALUES(1,'Ada');", "INSERT INTO \"public\".\"customer\"(\"id\",\"name\") VALUES(2,'Linus');",
+                "INSERT INTO \"public\".\"customer\"(\"id\",\"name\") VALUES(3,'Grace');",
+                "INSERT INTO \"public\".\"customer_city\"(\"name\",\"city\") VALUES('Ada','London');", "INSERT INTO \"public\".\"customer_city\"(\"name\",\"city\") VALUES('Linus','Helsinki');",
             }.OrderBy(l => l), lines.Where(l => l != ";;").OrderBy(l => l));
             wizard.Close();
         }
@@ -206,7 +206,7 @@ namespace QUAVAREL.Tests
             Directory.CreateDirectory(dir);
             UI.Field<TextBox>(wizard, "tbFileName").Text = file;
             Export(wizard);
-            Assert.Equal("INSERT INTO part(part_no,descr) VALUES(10,'bolt');", File.ReadAllLines(file)[0]);
+            Assert.Equal("INSERT INTO \"part\"(\"part_no\",\"descr\") VALUES(10,'bolt');", File.ReadAllLines(file)[0]);
             wizard.Close();
         }
 
@@ -232,6 +232,47 @@ namespace QUAVAREL.Tests
                 wizard.Close();
             }
             finally { da.ExecuteNonQuery("DROP TABLE big"); }
+        }
+
+        [Fact]
+        public void ColumnsAreCheckedWithNoTableChosenAfterAChangeOfConnection()
+        {
+            ExportWizard wizard = Wizard(Saved.PG);
+            Check(wizard, "public.customer", "id");
+            UI.Field<ComboBox>(wizard, "cbConnection").SelectedItem = Saved.Maria;
+            CheckedListBox cols = UI.Field<CheckedListBox>(wizard, "clbColumns");
+            for (int i = 0; i < cols.Items.Count; i++)
+                cols.SetItemChecked(i, true);
+            Check(wizard, "esql_test.customer", "name");
+            Assert.Equal(new[] { "name" }, cols.CheckedItems.Cast<object>().Select(c => c.ToString()).ToArray());
+            wizard.Close();
+        }
+
+        [Fact]
+        public void ExportsNumbersWithAPointBinaryAsHexAndQuotedNamesInAnyCulture()
+        {
+            DatabaseAccess da = new DatabaseAccess(Saved.Maria);
+            da.ExecuteNonQuery("CREATE TABLE mixed (n double, `order` varbinary(4))");
+            da.ExecuteNonQuery("INSERT INTO mixed VALUES (1.5, X'0A1B')");
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+            try
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                ExportWizard wizard = Wizard(Saved.Maria);
+                Check(wizard, "esql_test.mixed", "n", "order");
+                UI.Field<RadioButton>(wizard, "rbInsertStatement").Checked = true;
+                string file = Path.Combine(dir, "mixed.sql");
+                Directory.CreateDirectory(dir);
+                UI.Field<TextBox>(wizard, "tbFileName").Text = file;
+                Export(wizard);
+                Assert.Equal("INSERT INTO `esql_test`.`mixed`(`n`,`order`) VALUES(1.5,X'0A1B');", File.ReadAllLines(file)[0]);
+                wizard.Close();
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = culture;
+                da.ExecuteNonQuery("DROP TABLE mixed");
+            }
         }
 
         [Fact]

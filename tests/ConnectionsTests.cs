@@ -82,6 +82,51 @@ namespace QUAVAREL.Tests
         }
 
         [Fact]
+        public void OdbcValuesLoadWholeAndOnlyFromTheirOwnItem()
+        {
+            DatabaseConnections cxns = new DatabaseConnections();
+            string pg = "Driver={PostgreSQL Unicode};Server=127.0.0.1;Port=5432;Database=esql_test";
+            cxns.Connections.Add(new ConnectionItem { ConnectionName = "A", ConnectionType = ConnectionType.ODBC, SelectedTemplate = "PostgreSQL Unicode",
+                ConnectionString = EncryptorDecryptor.Encrypt(pg + ";Uid=esql;Pwd=a=b") });
+            cxns.Connections.Add(new ConnectionItem { ConnectionName = "B", ConnectionType = ConnectionType.ODBC, SelectedTemplate = "PostgreSQL Unicode",
+                ConnectionString = EncryptorDecryptor.Encrypt(pg.Replace(";Port=5432", "")) });
+            CxnSerializer.SaveToFile(CxnSerializer.ConnectionFile, cxns);
+            using (ConnectionsForm f = new ConnectionsForm())
+            {
+                f.Show();
+                Select(f, "A");
+                Assert.Equal("a=b", UI.Field<TextBox>(f, "tbPassword").Text);
+                Select(f, "B");
+                Assert.Equal("", UI.Field<TextBox>(f, "tbUserName").Text);
+                Assert.Equal("", UI.Field<TextBox>(f, "tbPassword").Text);
+                Assert.Equal("", UI.Field<DataGridView>(f, "dgAttributes")[1, 2].Value);
+            }
+            Saved.Reset();
+        }
+
+        [Fact]
+        public void AnUnreadableOrReadOnlyConnectionFileIsKept()
+        {
+            string file = CxnSerializer.ConnectionFile;
+            try
+            {
+                File.WriteAllText(file, "not a connection list");
+                Assert.Empty(ConnectionInformation.GetAvailableDatabaseConnectionList());
+                Assert.Equal("not a connection list", File.ReadAllText(file));
+
+                Saved.Reset();
+                File.SetAttributes(file, FileAttributes.ReadOnly);
+                Assert.Equal(3, ConnectionInformation.GetAvailableDatabaseConnectionList().Count);
+                Assert.Equal(FileAttributes.ReadOnly, File.GetAttributes(file) & FileAttributes.ReadOnly);
+            }
+            finally
+            {
+                File.SetAttributes(file, FileAttributes.Normal);
+                Saved.Reset();
+            }
+        }
+
+        [Fact]
         public void TestReportsTheDriversErrorForAWrongPassword()
         {
             DatabaseConnections cxns = new DatabaseConnections();

@@ -149,6 +149,12 @@ namespace QUAVAREL.Tests
             MenuClick(main, "miNewQuery");
             Assert.Equal("GO", UI.Field<ToolStripTextBox>(Documents(main)[0], "tstbSeparator").Text);
             main.Close();
+
+            // A read-only settings file is read as it is.
+            System.IO.File.SetAttributes(Serializer.ConfigurationFile, System.IO.FileAttributes.ReadOnly);
+            Assert.Equal("GO", Serializer.LoadSettings().StatementSeparator);
+            Assert.Equal(System.IO.FileAttributes.ReadOnly, System.IO.File.GetAttributes(Serializer.ConfigurationFile) & System.IO.FileAttributes.ReadOnly);
+            System.IO.File.SetAttributes(Serializer.ConfigurationFile, System.IO.FileAttributes.Normal);
         }
 
         [Fact]

@@ -138,6 +138,14 @@ namespace QUAVAREL.Tests
             File.Delete(csv);
             UI.Drive(() => UI.Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsSave")), UI.SaveAs(csv));
             Assert.Equal("id,name|1,Ada|2,Linus|3,Grace", string.Join("|", File.ReadAllLines(csv)));
+            // An empty first or last cell keeps its place.
+            qa.SetQueryText("SELECT city, id, city AS town FROM customer WHERE id = 3");
+            Run(qa);
+            File.Delete(csv);
+            UI.Drive(() => UI.Pick(UI.Field<ToolStripMenuItem>(qa, "miResultsSave")), UI.SaveAs(csv));
+            Assert.Equal("city,id,town|,3,", string.Join("|", File.ReadAllLines(csv)));
+            qa.SetQueryText("SELECT id, name FROM customer ORDER BY id");
+            Run(qa);
 
             UI.Field<ToolStripButton>(qa, "tsbResultsToText").PerformClick();
             Run(qa);

@@ -42,6 +42,14 @@ namespace QUAVAREL.Tests
         }
 
         [Fact]
+        public void SqlServerAlterTakesTheDefinitionsOwnCreateOnly()
+        {
+            string body = "CREATE PROCEDURE dbo.fill AS" + NL + "  CREATE TABLE #t (created_at datetime, café int)" + NL + "created_by int";
+            Assert.Equal("ALTER PROCEDURE dbo.fill AS" + NL + "  CREATE TABLE #t (created_at datetime, café int)" + NL + "created_by int" + NL,
+                DBUtils.ReplaceCreateWithAlter(body));
+        }
+
+        [Fact]
         public void SqlServerRenamesKeepTheSchema()
         {
             IDBSchema ms = new DBSchema_MSSQL(new DatabaseAccess("Server=none", ConnectionType.SQL));

@@ -79,6 +79,36 @@ namespace QUAVAREL.Tests
         }
 
         [Fact]
+        public void ARowTheDatabaseRefusesIsReported()
+        {
+            TableView tv = View(Saved.PG, "public.customer");
+            BindingSource rows = (BindingSource)UI.Field<DataGridView>(tv, "dgvTable").DataSource;
+            rows.Position = 1;
+            ((DataRowView)rows.Current)["id"] = 1;
+            string shown = Assert.Single(UI.Answer(DialogResult.OK, () => rows.Position = 0));
+            Assert.StartsWith("Error Saving Row:", shown);
+            Assert.Equal("Linus", new DatabaseAccess(Saved.PG).ExecuteScalar("SELECT name FROM customer WHERE id = 2"));
+        }
+
+        [Fact]
+        public void CancelledLoadLeavesTheGridLayoutGoing()
+        {
+            DatabaseAccess da = new DatabaseAccess(Saved.PG);
+            da.ExecuteNonQuery("CREATE VIEW slow AS SELECT 1 AS n FROM pg_sleep(3)");
+            try
+            {
+                main.OpenTableView(Saved.PG, "public.slow");
+                TableView tv = (TableView)ProgramTests.Documents(main).Last();
+                UI.WaitFor(() => false, 1);
+                UI.Field<ToolStripButton>(tv, "tsbCancel").PerformClick();
+                Assert.True(UI.WaitFor(() => !UI.Field<System.ComponentModel.BackgroundWorker>(tv, "bgWorker").IsBusy));
+                Application.DoEvents();
+                Assert.Equal(0, UI.Field<int>(UI.Field<DataGridView>(tv, "dgvTable"), "layout_suspended"));
+            }
+            finally { da.ExecuteNonQuery("DROP VIEW slow"); }
+        }
+
+        [Fact]
         public void ViewWithoutAKeyOpensReadOnly()
         {
             TableView tv = View(Saved.PG, "public.customer_city");

@@ -747,7 +747,8 @@ namespace QUAVAREL.EssentialSQL
                 MessageBox.Show("This feature (copy) is not available in trial mode.", "Unlicensed Version", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            else
+            else if (seResults.Text.Length > 0)
+                // Clipboard.SetText rejects empty text, as before anything is generated.
                 Clipboard.SetText(seResults.Text);
         }
 

@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Data.Odbc;
+using System.Data.OleDb;
+using System.Data.SqlClient;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -141,19 +144,19 @@ namespace QUAVAREL.EssentialSQL
         }
 
         /// <summary>
-        /// Anything that is not a DBTable is cast as a DBView. When nothing is selected, the `as`
-        /// cast yields null and accessing Columns throws.
+        /// Anything else that is selected is cast as a DBView. When nothing is selected, as after
+        /// a change of connection, the list is empty.
         /// </summary>
         private List<DBColumn> GetTableColList()
         {
             object myObj = clbTables.SelectedItem;
-            List<DBColumn> Items = null;
+            List<DBColumn> Items = new List<DBColumn>();
 
             if (myObj is DBTable)
             {
                 Items = (myObj as DBTable).Columns;
             }
-            else
+            else if (myObj != null)
             {
                 Items = (myObj as DBView).Columns;
             }
@@ -334,12 +337,14 @@ namespace QUAVAREL.EssentialSQL
                     if (myObj is DBTable) Cols = (myObj as DBTable).Columns;
                     else Cols = (myObj as DBView).Columns;
 
-                    // The query is built by concatenating the selected column names and FullName
-                    // with no quoting. If no column is selected, the column list is empty.
-                    DataTable dataDT = DBAxs.GetDatatable("Select " + GetColumnList(Cols) + " From " + zBaseObj.FullName);
+                    // The query is built from the selected column names and the schema and name,
+                    // each quoted as the provider quotes identifiers. If no column is selected, the
+                    // column list is empty.
+                    string quotedName = DBUtils.BuldQualifiedName(QuoteName(zBaseObj.Schema), QuoteName(zBaseObj.Name));
+                    DataTable dataDT = DBAxs.GetDatatable("Select " + GetColumnList(Cols, true) + " From " + quotedName);
 
                     if (GetRadioButtonChecked(rbInsertStatement))
-                        ExportASInsert(zBaseObj.FullName, Cols, dataDT, SWMulti);
+                        ExportASInsert(quotedName, Cols, dataDT, SWMulti);
                     else
                         ExportASDelimited(zBaseObj.FullName, Cols, dataDT, SWMulti);
 
@@ -539,8 +544,9 @@ namespace QUAVAREL.EssentialSQL
             // cannot be told apart from the text "NULL" except by the quotes around text.
             if (colVal == System.DBNull.Value) return "NULL";
 
-            // Only these numeric CLR types are written unquoted. Every other type, including
-            // dates, Boolean, Guid, SByte and the unsigned types, goes through the quoted branch.
+            // Only these numeric CLR types are written unquoted, with a '.' decimal point
+            // whatever the culture. Every other type, including dates, Boolean, Guid, SByte and
+            // the unsigned types, goes through the quoted branch.
             if (DC.DataType.Equals(typeof(System.Int16)) ||
                 DC.DataType.Equals(typeof(System.Int32)) ||
                 DC.DataType.Equals(typeof(System.Int64)) ||
@@ -550,7 +556,12 @@ namespace QUAVAREL.EssentialSQL
                 DC.DataType.Equals(typeof(System.Byte))
                 )
             {
-                zValue = Convert.ToString(colVal);
+                zValue = Convert.ToString(colVal, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            else if (colVal is byte[])
+            {
+                // Binary values are written as a hexadecimal literal, for example X'0A1B'.
+                zValue = "X'" + BitConverter.ToString((byte[])colVal).Replace("-", "") + "'";
             }
             else
             {
@@ -570,7 +581,7 @@ namespace QUAVAREL.EssentialSQL
             try
             {
                 SB.Append("INSERT INTO ").Append(FullName);
-                SB.Append("(").Append(GetColumnList(Columns)).Append(") VALUES(");
+                SB.Append("(").Append(GetColumnList(Columns, true)).Append(") VALUES(");
             }
             catch { }
 
@@ -578,7 +589,7 @@ namespace QUAVAREL.EssentialSQL
             return SB;
         }
 
-        private string GetColumnList(List<DBColumn> Columns)
+        private string GetColumnList(List<DBColumn> Columns, bool quoted = false)
         {
             StringBuilder SBColVal = new StringBuilder();
             string ColVals;
@@ -587,7 +598,7 @@ namespace QUAVAREL.EssentialSQL
             {
                 foreach (DBColumn col in Columns)
                 {
-                    if (col.IsSelected) SBColVal.Append(col.Name).Append(",");
+                    if (col.IsSelected) SBColVal.Append(quoted ? QuoteName(col.Name) : col.Name).Append(",");
                 }
 
                 // Trim(',') removes only the trailing comma from the joined list. When no columns
@@ -598,6 +609,20 @@ namespace QUAVAREL.EssentialSQL
             { ColVals = ""; }
 
             return ColVals;
+        }
+
+        /// <summary>
+        /// The name quoted as the connection's provider quotes identifiers, for example "unit price"
+        /// or `order`, so that names with spaces or reserved words stay valid SQL. An empty name
+        /// stays empty.
+        /// </summary>
+        private string QuoteName(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return name;
+            if (DBAxs.CXN is OdbcConnection) return new OdbcCommandBuilder().QuoteIdentifier(name, (OdbcConnection)DBAxs.CXN);
+            if (DBAxs.CXN is OleDbConnection) return new OleDbCommandBuilder().QuoteIdentifier(name, (OleDbConnection)DBAxs.CXN);
+            if (DBAxs.CXN is SqlConnection) return new SqlCommandBuilder().QuoteIdentifier(name);
+            return "\"" + name.Replace("\"", "\"\"") + "\"";
         }
 
         private void btnBrowseFile_Click(object sender, EventArgs e)

@@ -1648,15 +1648,14 @@ namespace QUAVAREL.EssentialSQL
                 {
                     DA.ExecuteNonQuery(ssql);
                 }
-                // The in-memory object and the node key are renamed before the commit. If the
-                // commit throws, they already carry the new name even though the edit is
-                // cancelled.
+                // The in-memory object and the node key are renamed after the commit, so a failed
+                // commit leaves them with the old name, as the cancelled edit does the label.
+                DA.CommitTransaction();
                 if (iDBBase != null)
                 {
                     iDBBase.FullName = e.Label;
                     e.Node.Name = e.Label;
                 }
-                DA.CommitTransaction();
             }
             catch (Exception ex)
             {
@@ -1698,7 +1697,9 @@ namespace QUAVAREL.EssentialSQL
         private void tsbTest_Click(object sender, EventArgs e)
         {
             string strCxn;
-            // Only the root is used, to get the connection name for the dialog.
+            // Only the root is used, to get the connection name for the dialog; with no node
+            // selected there is none.
+            if (tvObjects.SelectedNode == null) return;
             TreeNode TN = GetNodeNameAndRootNode(out strCxn, typeof(DBStructure));
             SchemaDialog SD = new SchemaDialog(TN.Name);
             SD.Show();

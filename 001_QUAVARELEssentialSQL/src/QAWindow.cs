@@ -1128,7 +1128,9 @@ namespace QUAVAREL.EssentialSQL
                             rowbuilder.Append(",");
                         }
 
-                        row = rowbuilder.ToString().Trim(new char[] { ',' });
+                        // Only the comma after the last cell goes, so empty first or last cells keep
+                        // their place.
+                        row = rowbuilder.ToString(0, rowbuilder.Length - 1);
                         sb.Append(row).Append(Environment.NewLine.ToString());
 
                     }
@@ -1305,8 +1307,8 @@ namespace QUAVAREL.EssentialSQL
                 String[] fileNames = (String[])e.Data.GetData(DataFormats.FileDrop);
                 foreach (String fileName in fileNames)
                 {
-                    StreamReader sr = File.OpenText(fileName);
-                    seQueryEditor.Document.Text = sr.ReadToEnd();
+                    using (StreamReader sr = File.OpenText(fileName))
+                        seQueryEditor.Document.Text = sr.ReadToEnd();
                 }
             }
             else

@@ -481,9 +481,11 @@ namespace QUAVAREL.EssentialSQL
                 }
                 catch
                 {   //strings probably too long.
-                    // This retry runs without adding key schema. It keeps the same DataSet, and a
-                    // second failure goes to the outer catch. Only this adapter is relaxed,
-                    // because each load builds a new one.
+                    // This retry runs without adding key schema into a new DataSet, so no partial
+                    // table or constraint of the first try remains, and a second failure goes to
+                    // the outer catch. Only this adapter is relaxed, because each load builds a
+                    // new one.
+                    DS = new DataSet("Results");
                     IDA.MissingSchemaAction = MissingSchemaAction.Ignore;
                     IDA.MissingMappingAction = MissingMappingAction.Passthrough;
                     IDA.Fill(DS);
@@ -502,8 +504,9 @@ namespace QUAVAREL.EssentialSQL
                 bSource.PositionChanged += new EventHandler(bSource_PositionChanged);
                 SetGridDataSource(bSource);
                 // CancelAsync only raises this flag. It is checked once, after the data is already
-                // bound, so it cannot stop a Fill that is still running.
-                if (bgWorker.CancellationPending) return;
+                // bound, so it cannot stop a Fill that is still running; the layout resumes
+                // either way.
+                e.Cancel = bgWorker.CancellationPending;
                 ResumeGridLayout();
             }
             catch (Exception ex)
@@ -539,11 +542,14 @@ namespace QUAVAREL.EssentialSQL
                     NewRow.SetAdded();
                     AddNewRow(NewRow.Table);
                 }
-                // A failed update is discarded here. Because AcceptChanges only runs after a
-                // successful write, the row keeps its changed state in DS.
+                // Because AcceptChanges only runs after a successful write, a row that the
+                // database refused keeps its changed state in DS, and the user is told.
                 IDA.Update(DS);
             }
-            catch (Exception ex) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error Saving Row:" + Environment.NewLine + ex.Message, "Error Saving", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
         /// <summary>
         /// Delegate method to handle delete request

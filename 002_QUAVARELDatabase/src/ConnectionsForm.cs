@@ -1299,15 +1299,15 @@ namespace QUAVAREL.Database
                 }
                 else if (cxnType.Equals(ConnectionType.ORACLE))
                 {
-                    // This expects the key "Password" in the string. Anything from it onward is
-                    // replaced with a mask, and if the key is missing Substring throws and the
-                    // catch below reports it as a connection error.
-                    szTmpCxnString = dba.CXN.ConnectionString.Substring(0, dba.CXN.ConnectionString.IndexOf("Password"));
+                    // Anything from the key "Password" onward is replaced with a mask. Without
+                    // Persist Security Info the opened connection's string holds no password, and
+                    // it is shown whole.
+                    szTmpCxnString = TextBeforePassword(dba.CXN.ConnectionString);
                     MessageBox.Show("Database Connection Successful!" + "\n\n" + szTmpCxnString + "Password=*****", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else if (cxnType.Equals(ConnectionType.SQL))
                 {
-                    szTmpCxnString = dba.CXN.ConnectionString.Substring(0, dba.CXN.ConnectionString.IndexOf("Password"));
+                    szTmpCxnString = TextBeforePassword(dba.CXN.ConnectionString);
                     MessageBox.Show("Database Connection Successful!" + "\n\n" + szTmpCxnString + "Password=*****", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
@@ -1328,6 +1328,15 @@ namespace QUAVAREL.Database
                     dba.CloseConnection();
             }
         }
+
+        /// <summary>
+        /// The connection string up to the key "Password", or all of it when it holds no password.
+        /// </summary>
+        private static string TextBeforePassword(string cxnString)
+        {
+            int iPassword = cxnString.IndexOf("Password");
+            return (iPassword < 0) ? cxnString : cxnString.Substring(0, iPassword);
+        }
         #endregion
 
 		#region ODBC Connection specific events and functions
@@ -1341,14 +1350,20 @@ namespace QUAVAREL.Database
             string[] sOut;
             try
             {
-                // Each pair is split as key=value. For example, "DSN=Sales;UID=app;PWD=pw" with
-                // template keys UID and PWD puts app in the user box, pw in the password box, and
-                // Sales in the DSN grid row. A segment without '=' throws, and the empty catch
-                // stops parsing at that point.
+                // The boxes and grid values are emptied first, so a key this string lacks does not
+                // keep the value of the item shown before.
+                tbUserName.Text = "";
+                tbPassword.Text = "";
+                for (int j = 0; j < dgAttributes.RowCount; j++)
+                    dgAttributes[1, j].Value = "";
+                // Each pair is split at its first '=' as key=value, so a value may hold '='. For
+                // example, "DSN=Sales;UID=app;PWD=pw" with template keys UID and PWD puts app in the
+                // user box, pw in the password box, and Sales in the DSN grid row. A segment
+                // without '=' throws, and the empty catch stops parsing at that point.
                 for (int i = 0; i < sz.Length; i++)
                 {
                     string s = sz[i];
-                    sOut = s.Split('=');
+                    sOut = s.Split(new char[] { '=' }, 2);
                     if (CurrentTemplate.UserName.Equals(
                         sOut[0]))
                         tbUserName.Text = sOut[1];
@@ -1745,9 +1760,14 @@ namespace QUAVAREL.Database
         {
             try
             {
-                // Reloading the selected item replaces any unsaved field values.
+                // Reloading the selected item replaces any unsaved field values. With no item
+                // selected, as after Add New on an empty list, the fields are emptied as Add New
+                // empties them.
+                if (this.lbConnections.SelectedItem == null)
+                    this.btnAddNew_Click(null, null);
+                else
+                    this.lbConnections_SelectedIndexChanged(null,null);
                 FormMode = CXNDialogMode.View;
-                this.lbConnections_SelectedIndexChanged(null,null);
                 SetEnables();
             }
             catch { }
@@ -1857,8 +1877,9 @@ namespace QUAVAREL.Database
             {
                 // The form has KeyPreview on, so this sees keys before any child control. It
                 // exposes the decrypted string, password included. Clipboard.SetText rejects null
-                // or empty text.
-                Clipboard.SetText(ConnectionString);
+                // or empty text, so with no string the clipboard is left alone.
+                if (!string.IsNullOrEmpty(ConnectionString))
+                    Clipboard.SetText(ConnectionString);
                 MessageBox.Show(ConnectionString + Environment.NewLine + Environment.NewLine +
 					      "The connection string has also been copied to the clipboard.",
 					      "Connection String", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -33,13 +33,15 @@ namespace QUAVAREL.Database
 			DatabaseConnections connections;
 			try
 			{
-                // LoadFromFile returns null on any failure, such as a missing or malformed file,
-                // so an unreadable file is replaced by an empty set on disk.
+                // LoadFromFile returns null on any failure, such as a missing or malformed file.
+                // Only a missing file is created as an empty set; an unreadable one is left as
+                // it is.
                 connections = LoadFromFile(ConnectionFile, typeof(DatabaseConnections)) as DatabaseConnections;
                 if (connections == null)
                 {
                     connections = new DatabaseConnections();
-                    SaveToFile(ConnectionFile, connections);
+                    if (!File.Exists(ConnectionFile))
+                        SaveToFile(ConnectionFile, connections);
                 }
             }
             catch // File is not yet created
@@ -57,16 +59,8 @@ namespace QUAVAREL.Database
                 FileInfo objXmlFileInfo = new FileInfo(szFile);
                 if (!Directory.Exists(objXmlFileInfo.DirectoryName))
                     Directory.CreateDirectory(objXmlFileInfo.DirectoryName);
-                if (objXmlFileInfo.Exists)
-                {
-                    // FileMode.Open without an access argument asks for read and write, which a
-                    // read-only file refuses.
-                    if ((objXmlFileInfo.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
-                    {
-                        objXmlFileInfo.Attributes = objXmlFileInfo.Attributes & ~FileAttributes.ReadOnly;
-                    }
-                }
-                objStream = new FileStream(szFile, FileMode.Open);
+                // Opened for reading only, so a read-only file is read as it is.
+                objStream = new FileStream(szFile, FileMode.Open, FileAccess.Read);
 
                 newData = Deserialize(objStream, dataType);
             }
@@ -98,7 +92,6 @@ namespace QUAVAREL.Database
 				// buff holds 200.
 				Array.Copy(memStream.GetBuffer(), buff, memStream.Length);
 			
-				FileStream	objStream;
 				FileInfo objXmlFileInfo = new FileInfo(szFile);
 				if (!Directory.Exists(objXmlFileInfo.DirectoryName))
 					Directory.CreateDirectory(objXmlFileInfo.DirectoryName);
@@ -111,9 +104,8 @@ namespace QUAVAREL.Database
 				}
 				// Create truncates an existing file, so a shorter document leaves no old bytes
 				// behind.
-				objStream = new FileStream(szFile, FileMode.Create);
-				objStream.Write(buff, 0, buff.Length);
-				objStream.Close();
+				using (FileStream objStream = new FileStream(szFile, FileMode.Create))
+					objStream.Write(buff, 0, buff.Length);
 				return true;
 			}
 			catch (System.Exception ex)

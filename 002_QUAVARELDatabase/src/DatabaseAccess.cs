@@ -162,6 +162,7 @@ namespace QUAVAREL.Database
 						{
 							this.TXN.Commit();
 							TXN.Dispose();
+							TXN = null;
 						}
 					}
 					catch { }

@@ -21,8 +21,9 @@ namespace QUAVAREL.EssentialSQL.Preferences
             : base()
 		{
             // Sets the default through the Font setter, which fills all four fields: Tahoma, 10,
-            // Regular, Point.
-            Font = new Font("Tahoma", 10, GraphicsUnit.Point);
+            // Regular, Point. The fields are all that is kept, so the font is then released.
+            using (Font defaultFont = new Font("Tahoma", 10, GraphicsUnit.Point))
+                Font = defaultFont;
         }
 
 

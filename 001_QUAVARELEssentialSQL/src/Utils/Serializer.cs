@@ -66,15 +66,10 @@ namespace QUAVAREL.EssentialSQL.Utils
             {
                 FileInfo fI = new FileInfo(szFile);
                 if (!Directory.Exists(fI.DirectoryName)) Directory.CreateDirectory(fI.DirectoryName);
-                if (fI.Exists)
-                {
-                    // Clears the read-only flag so the same path can be rewritten later.
-                    if ((fI.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
-                        fI.Attributes = fI.Attributes & ~FileAttributes.ReadOnly;
-                }
                 // FileMode.Open throws for a missing file, which lands in the catch and returns
-                // null.
-                fs = new FileStream(szFile, FileMode.Open);
+                // null. The file is opened for reading only, so a read-only file or folder is read
+                // as it is.
+                fs = new FileStream(szFile, FileMode.Open, FileAccess.Read);
                 searcher = Deserialize(fs, dataType);
             }
             catch (Exception er)

@@ -679,10 +679,11 @@ namespace QUAVAREL.Database.Schema
                     } // other restrictions
                 } // restrict
             } // create
-            else
+            else if (IdxRestrictions.Length > 0)
             { // reset
                 // On later calls the positions found on the first call are reused, so the array
-                // keeps the same length and null slots for every table.
+                // keeps the same length and null slots for every table. A provider with no
+                // restrictions keeps the empty array.
                 IdxRestrictions[ColNames.Index_RES_TableNameIDX] = name;
                 IdxRestrictions[ColNames.Index_RES_SchemaIDX] = schema;
             } // reset

@@ -108,17 +108,21 @@ namespace QUAVAREL.Database.Schema
             StringBuilder sb = new StringBuilder();
             try
             {
-                // ASCII encoding turns each non-ASCII character into '?'.
-                ms = new MemoryStream(ASCIIEncoding.ASCII.GetBytes(sql));
+                // UTF-8 keeps every character, and the reader decodes it back.
+                ms = new MemoryStream(Encoding.UTF8.GetBytes(sql));
                 ms.Position = 0;
                 sr = new StreamReader(ms);
                 string line;
+                bool replaced = false;
                 // ReadLine accepts CR, LF or CRLF and AppendLine writes Environment.NewLine, so
                 // every output line, including the last, ends with Environment.NewLine.
                 while ((line = sr.ReadLine()) != null)
                 {
-                    if (line.Trim().StartsWith("CREATE", StringComparison.OrdinalIgnoreCase))
+                    // Only the first line that begins with the word CREATE is the definition's own
+                    // statement; a later CREATE in the body, or a name such as created_at, stays.
+                    if (!replaced && System.Text.RegularExpressions.Regex.IsMatch(line, @"^\s*CREATE\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
                     {
+                        replaced = true;
                         // The index is taken on the untrimmed line so indentation is kept. Six
                         // characters is the length of "CREATE", so "  create view v" becomes "
                         // ALTER view v".
