@@ -151,6 +151,17 @@ namespace QUAVAREL.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Exports the checked tables as INSERT statements into one file and gives its lines.</summary>
+        string[] ExportAsInserts(ExportWizard wizard, string name)
+        {
+            UI.Field<RadioButton>(wizard, "rbInsertStatement").Checked = true;
+            string file = Path.Combine(dir, name);
+            Directory.CreateDirectory(dir);
+            UI.Field<TextBox>(wizard, "tbFileName").Text = file;
+            Export(wizard);
+            return File.ReadAllLines(file);
+        }
+
         [Fact]
         public void ExportsTablesAndViewsAsInsertStatements()
         {
@@ -201,12 +212,7 @@ namespace QUAVAREL.Tests
             ExportWizard wizard = Wizard(Saved.SQLite);
             Check(wizard, "part", "part_no", "descr");
             Assert.Equal(new[] { "part_no", "sup_id", "descr", "weight", "big_code", "added" }, UI.Field<CheckedListBox>(wizard, "clbColumns").Items.Cast<object>().Select(c => c.ToString()).ToArray());
-            UI.Field<RadioButton>(wizard, "rbInsertStatement").Checked = true;
-            string file = Path.Combine(dir, "part.sql");
-            Directory.CreateDirectory(dir);
-            UI.Field<TextBox>(wizard, "tbFileName").Text = file;
-            Export(wizard);
-            Assert.Equal("INSERT INTO \"part\"(\"part_no\",\"descr\") VALUES(10,'bolt');", File.ReadAllLines(file)[0]);
+            Assert.Equal("INSERT INTO \"part\"(\"part_no\",\"descr\") VALUES(10,'bolt');", ExportAsInserts(wizard, "part.sql")[0]);
             wizard.Close();
         }
 
@@ -260,12 +266,7 @@ namespace QUAVAREL.Tests
                 System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("de-DE");
                 ExportWizard wizard = Wizard(Saved.Maria);
                 Check(wizard, "esql_test.mixed", "n", "order");
-                UI.Field<RadioButton>(wizard, "rbInsertStatement").Checked = true;
-                string file = Path.Combine(dir, "mixed.sql");
-                Directory.CreateDirectory(dir);
-                UI.Field<TextBox>(wizard, "tbFileName").Text = file;
-                Export(wizard);
-                Assert.Equal("INSERT INTO `esql_test`.`mixed`(`n`,`order`) VALUES(1.5,X'0A1B');", File.ReadAllLines(file)[0]);
+                Assert.Equal("INSERT INTO `esql_test`.`mixed`(`n`,`order`) VALUES(1.5,X'0A1B');", ExportAsInserts(wizard, "mixed.sql")[0]);
                 wizard.Close();
             }
             finally
